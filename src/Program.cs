@@ -1,0 +1,26 @@
+using System;
+using System.Configuration;
+using System.ServiceModel.Web;
+using System.Threading;
+
+namespace PlantAndMachineryServices
+{
+    /// <summary>
+    /// Hosts every service of the Plant and Machinery back end over HTTP at BaseAddress + its .svc name.
+    /// </summary>
+    public static class Program
+    {
+        public static void Main()
+        {
+            string baseAddress = ConfigurationManager.AppSettings["BaseAddress"];
+            Open(typeof(AllocationService), baseAddress + "AllocationService.svc");
+            Thread.Sleep(Timeout.Infinite);
+        }
+
+        private static void Open(Type service, string address)
+        {
+            new WebServiceHost(service, new Uri(address)).Open();
+            Console.WriteLine(address);
+        }
+    }
+}

@@ -7,10 +7,79 @@ CREATE TABLE IF NOT EXISTS project (
     Project_Name text NOT NULL
 );
 
+CREATE TABLE IF NOT EXISTS contractor (
+    Contractor_Id serial PRIMARY KEY,
+    Contractor_Name text NOT NULL,
+    Contractor_Code text
+);
+
+-- Manufacturer master (MasterServices; EquipmentServices.SaveManufacturer adds to it)
+CREATE TABLE IF NOT EXISTS manufacturer (
+    Manufacturer_Id serial PRIMARY KEY,
+    Manufacturer_Name text NOT NULL
+);
+
 -- Equipment master (EquipmentServices)
 CREATE TABLE IF NOT EXISTS equipment (
     Equip_Id serial PRIMARY KEY,
-    Equip_Name text NOT NULL
+    Equip_Code text,
+    Equip_Name text NOT NULL,
+    Equip_Category_Id int,
+    Manufacturer_Id int
+);
+
+-- Meter types and the meters allocated to an equipment (EquipmentServices; OperationServices reads them)
+CREATE TABLE IF NOT EXISTS meter (
+    Meter_Id serial PRIMARY KEY,
+    Meter_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS meter_allocation (
+    Meter_Allocation_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Meter_Id int NOT NULL
+);
+
+-- Maintenance types, service requests and their lines (ServiceRequest; WorkOrderServices and MaintenanceBillServices read them)
+-- Status: 0 pending, 1 approved, 2 rejected
+CREATE TABLE IF NOT EXISTS maintenance_type (
+    Maintenance_Type_Id serial PRIMARY KEY,
+    Maintenance_Type_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS service_request (
+    SR_Id serial PRIMARY KEY,
+    SR_No text,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Maintenance_Type_Id int,
+    SR_Date date,
+    Status int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS service_request_detail (
+    SR_Detail_Id serial PRIMARY KEY,
+    SR_Id int NOT NULL,
+    Description text
+);
+
+-- Work orders and their service request lines (WorkOrderServices; ServiceRequest.GetWOList and MaintenanceBillServices read them)
+-- Status: 0 pending, 1 approved, 2 cancelled
+CREATE TABLE IF NOT EXISTS work_order (
+    WO_Id serial PRIMARY KEY,
+    WO_No text,
+    Contractor_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    WO_Date date,
+    Status int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS work_order_detail (
+    WO_Detail_Id serial PRIMARY KEY,
+    WO_Id int NOT NULL,
+    SR_Id int NOT NULL,
+    Equip_Id int NOT NULL,
+    Amount numeric(18,2) NOT NULL DEFAULT 0
 );
 
 -- Equipment allocation (AllocationService)

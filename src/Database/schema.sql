@@ -13,10 +13,38 @@ CREATE TABLE IF NOT EXISTS contractor (
     Contractor_Code text
 );
 
--- Manufacturer master (MasterServices; EquipmentServices.SaveManufacturer adds to it)
+-- The equipment masters (MasterServices; EquipmentServices.SaveManufacturer adds manufacturers;
+-- MasterLibraryServices lists them)
 CREATE TABLE IF NOT EXISTS manufacturer (
     Manufacturer_Id serial PRIMARY KEY,
     Manufacturer_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS equipment_category (
+    Equip_Category_Id serial PRIMARY KEY,
+    Equip_Category_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS equipment_statutory (
+    Statutory_Id serial PRIMARY KEY,
+    Statutory_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS store_type (
+    Store_Type_Id serial PRIMARY KEY,
+    Store_Type_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS equipment_store (
+    Store_Id serial PRIMARY KEY,
+    Store_Name text NOT NULL,
+    Store_Type_Id int,
+    Project_No int
+);
+
+CREATE TABLE IF NOT EXISTS operator (
+    Operator_Id serial PRIMARY KEY,
+    Operator_Name text NOT NULL
 );
 
 -- Equipment master (EquipmentServices)
@@ -93,4 +121,15 @@ CREATE TABLE IF NOT EXISTS equipment_allocation (
     Return_Date date,
     Remarks text,
     Created_By int
+);
+
+-- Maintenance bills of work orders (MaintenanceBillServices; MasterLibraryServices lists their numbers)
+-- Status: 0 pending, 1 approved
+CREATE TABLE IF NOT EXISTS maintenance_bill (
+    MB_Id serial PRIMARY KEY,
+    MB_No text,
+    Contractor_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    MB_Date date,
+    Status int NOT NULL DEFAULT 0
 );

@@ -7,6 +7,23 @@ CREATE TABLE IF NOT EXISTS project (
     Project_Name text NOT NULL
 );
 
+CREATE TABLE IF NOT EXISTS users (
+    User_Id serial PRIMARY KEY,
+    User_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS material_category (
+    Material_Category_Id serial PRIMARY KEY,
+    Material_Category_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS material (
+    Material_No serial PRIMARY KEY,
+    Material_Name text NOT NULL,
+    Material_Category_Id int,
+    Lib_No int
+);
+
 CREATE TABLE IF NOT EXISTS contractor (
     Contractor_Id serial PRIMARY KEY,
     Contractor_Name text NOT NULL,

@@ -27,7 +27,8 @@ CREATE TABLE IF NOT EXISTS material (
 CREATE TABLE IF NOT EXISTS contractor (
     Contractor_Id serial PRIMARY KEY,
     Contractor_Name text NOT NULL,
-    Contractor_Code text
+    Contractor_Code text,
+    Is_Active int NOT NULL DEFAULT 1
 );
 
 -- The equipment masters (MasterServices; EquipmentServices.SaveManufacturer adds manufacturers;
@@ -150,3 +151,82 @@ CREATE TABLE IF NOT EXISTS maintenance_bill (
     MB_Date date,
     Status int NOT NULL DEFAULT 0
 );
+
+-- MasterLibraryServices: ERP lookups that other modules fill, and the columns its list filters read
+CREATE TABLE IF NOT EXISTS states (
+    State_Id serial PRIMARY KEY,
+    State_Name text NOT NULL,
+    State_Code text
+);
+
+CREATE TABLE IF NOT EXISTS project_users (
+    Project_No int NOT NULL,
+    User_Id int NOT NULL,
+    PRIMARY KEY (Project_No, User_Id)
+);
+
+-- Status: 0 active, 1 blacklisted, 2 suspended
+CREATE TABLE IF NOT EXISTS owners (
+    Owner_Id serial PRIMARY KEY,
+    Owner_Name text NOT NULL,
+    Status int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS equipment_library (
+    Equip_Lib_Id serial PRIMARY KEY,
+    Equip_Lib_Name text NOT NULL,
+    Lib_No int,
+    Equip_Type int
+);
+
+CREATE TABLE IF NOT EXISTS vehicles (
+    Vehicle_Id serial PRIMARY KEY,
+    Vehicle_No text NOT NULL,
+    Material_Category_Id int
+);
+
+CREATE TABLE IF NOT EXISTS ern_type (
+    ERN_Type_Id serial PRIMARY KEY,
+    ERN_Type_Name text NOT NULL,
+    Mode_Type int
+);
+
+CREATE TABLE IF NOT EXISTS tax_scheme (
+    Tax_Scheme_Id serial PRIMARY KEY,
+    Tax_Scheme_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS tax_scheme_line (
+    Tax_Line_Id serial PRIMARY KEY,
+    Tax_Scheme_Id int NOT NULL,
+    Tax_Name text NOT NULL,
+    Tax_Rate numeric(9,4) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS hsn_sac (
+    HSN_SAC_Id serial PRIMARY KEY,
+    HSN_SAC_Code text NOT NULL,
+    Description text
+);
+
+CREATE TABLE IF NOT EXISTS service_request_type (
+    SR_Type_Id serial PRIMARY KEY,
+    SR_Type_Name text NOT NULL
+);
+
+-- Challans of equipment moved between a store (WH) and a project or contractor
+CREATE TABLE IF NOT EXISTS challan (
+    Challan_Id serial PRIMARY KEY,
+    Challan_No text NOT NULL,
+    Challan_Date date,
+    Project_No int,
+    Contractor_Id int,
+    Equip_Id int,
+    Store_Id int,
+    Allocation_Type_Id int
+);
+
+ALTER TABLE equipment_category ADD COLUMN IF NOT EXISTS Cat_Type int;
+ALTER TABLE equipment ADD COLUMN IF NOT EXISTS Lib_No int;
+ALTER TABLE equipment_store ADD COLUMN IF NOT EXISTS State_Id int;
+ALTER TABLE maintenance_bill ADD COLUMN IF NOT EXISTS Store_Id int;

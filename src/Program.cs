@@ -14,7 +14,7 @@ namespace PlantAndMachineryServices
         {
             string baseAddress = ConfigurationManager.AppSettings["BaseAddress"];
             Open(typeof(AllocationService), baseAddress + "AllocationService.svc");
-            // Open(typeof(MasterServices), baseAddress + "MasterServices.svc");
+            Open(typeof(MasterServices), baseAddress + "MasterServices.svc");
             // Open(typeof(MasterLibraryServices), baseAddress + "MasterLibraryServices.svc");
             // Open(typeof(EquipmentServices), baseAddress + "EquipmentServices.svc");
             // Open(typeof(OperationServices), baseAddress + "OperationServices.svc");

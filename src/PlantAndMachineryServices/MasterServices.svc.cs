@@ -1,6 +1,7 @@
 using System;
 using System.ServiceModel;
 using System.IO;
+using HighriseEntityFramework;
 using HighriseEntityFramework.Master;
 using BusinessLogicLayer;
 using System.Runtime.Serialization.Json;
@@ -342,7 +343,7 @@ namespace PlantAndMachineryServices
                     MasterServicesBL obj = new MasterServicesBL();
 
                     response.Result = obj.GetStoreTypeList(objdata);
-                    response.TotalRecordCount = 0;
+                    response.TotalRecordCount = response.Result.Count > 0 ? response.Result[0].TOTAL_ROWS : 0;
                     response.IsSuccess = true;
                     response.ClientMessage = "Success";
                 }

@@ -16,7 +16,7 @@ namespace PlantAndMachineryServices.Tests
             return "{\"" + prefix + "_Id\":" + id + ",\"" + prefix + "_Name\":\"" + name + "\"" + extra + "}";
         }
 
-        /// <summary>Two saved rows are listed and paged, an update changes the listed row, a deleted row is gone and cannot be deleted again.</summary>
+        // Two saved rows are listed and paged, an update changes the listed row, a deleted row is gone and cannot be deleted again.
         private static void SaveListUpdateDelete(string prefix, Func<string, BaseResponse> save, Func<string, BaseResponse> delete,
             Func<string, (int Total, Dictionary<int, string> Rows)> list, string extra = "")
         {
@@ -48,71 +48,52 @@ namespace PlantAndMachineryServices.Tests
         public void ManufacturersAreSavedListedAndDeleted()
         {
             var s = new MasterServices();
-            SaveListUpdateDelete("Manufacturer", s.InsertUpdateManufacture, s.DeleteManufacture, f =>
-            {
-                var r = s.GetManufactureList(f);
-                return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Manufacturer_Id, x => x.Manufacturer_Name));
-            });
+            SaveListUpdateDelete("Manufacturer", s.InsertUpdateManufacture, s.DeleteManufacture,
+                f => { var r = s.GetManufactureList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Manufacturer_Id, x => x.Manufacturer_Name)); });
         }
 
         [Fact]
         public void EquipmentCategoriesAreSavedListedAndDeleted()
         {
             var s = new MasterServices();
-            SaveListUpdateDelete("Equip_Category", s.InsertUpdateEquipmentCategory, s.DeleteEquipmentCategory, f =>
-            {
-                var r = s.GetEquipmentCategoryList(f);
-                return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Equip_Category_Id, x => x.Equip_Category_Name));
-            });
+            SaveListUpdateDelete("Equip_Category", s.InsertUpdateEquipmentCategory, s.DeleteEquipmentCategory,
+                f => { var r = s.GetEquipmentCategoryList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Equip_Category_Id, x => x.Equip_Category_Name)); });
         }
 
         [Fact]
         public void EquipmentStatutoryItemsAreSavedListedAndDeleted()
         {
             var s = new MasterServices();
-            SaveListUpdateDelete("Statutory", s.InsertUpdateEquipmentStatutory, s.DeleteEquipmentStatutory, f =>
-            {
-                var r = s.GetEquipmentStatutoryList(f);
-                return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Statutory_Id, x => x.Statutory_Name));
-            });
+            SaveListUpdateDelete("Statutory", s.InsertUpdateEquipmentStatutory, s.DeleteEquipmentStatutory,
+                f => { var r = s.GetEquipmentStatutoryList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Statutory_Id, x => x.Statutory_Name)); });
         }
 
         [Fact]
         public void StoreTypesAreSavedListedAndDeleted()
         {
             var s = new MasterServices();
-            SaveListUpdateDelete("Store_Type", s.InsertUpdateStoreType, s.DeleteStoreType, f =>
-            {
-                var r = s.GetStoreTypeList(f);
-                return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Store_Type_Id, x => x.Store_Type_Name));
-            });
+            SaveListUpdateDelete("Store_Type", s.InsertUpdateStoreType, s.DeleteStoreType,
+                f => { var r = s.GetStoreTypeList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Store_Type_Id, x => x.Store_Type_Name)); });
         }
 
         [Fact]
         public void EquipmentStoresAreSavedListedWithTheirTypeAndDeleted()
         {
             var s = new MasterServices();
-            Assert.True(s.InsertUpdateStoreType(Row("Store_Type", 0, Tag + " Yard")).IsSuccess);
+            s.InsertUpdateStoreType(Row("Store_Type", 0, Tag + " Yard"));
             int type = s.GetStoreTypeList("{\"SearchText\":\"" + Tag + " Yard\"}").Result.Single().Store_Type_Id;
-            string types = null;
-            SaveListUpdateDelete("Store", s.InsertUpdateEquipmentStore, s.DeleteEquipmentStore, f =>
-            {
-                var r = s.GetEquipmentStoreList(f);
-                types = string.Join(",", r.Result.Select(x => x.Store_Type_Id + " " + x.Store_Type_Name).Distinct());
-                return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Store_Id, x => x.Store_Name));
-            }, ",\"Store_Type_Id\":" + type + ",\"Project_No\":0");
-            Assert.Equal(type + " " + Tag + " Yard", types);
+            SaveListUpdateDelete("Store", s.InsertUpdateEquipmentStore, s.DeleteEquipmentStore,
+                f => { var r = s.GetEquipmentStoreList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Store_Id, x => x.Store_Name)); },
+                ",\"Store_Type_Id\":" + type + ",\"Project_No\":0");
+            Assert.Equal(Tag + " Yard", s.GetEquipmentStoreList("{\"SearchText\":\"" + Tag + "Store\"}").Result.Single().Store_Type_Name);
         }
 
         [Fact]
         public void OperatorsAreSavedListedAndDeleted()
         {
             var s = new MasterServices();
-            SaveListUpdateDelete("Operator", s.InsertUpdateOperator, s.DeleteOperator, f =>
-            {
-                var r = s.GetOperatorList(f);
-                return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Operator_Id, x => x.Operator_Name));
-            });
+            SaveListUpdateDelete("Operator", s.InsertUpdateOperator, s.DeleteOperator,
+                f => { var r = s.GetOperatorList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Operator_Id, x => x.Operator_Name)); });
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace PlantAndMachineryServices
             Open(typeof(AllocationService), baseAddress + "AllocationService.svc");
             // Open(typeof(MasterServices), baseAddress + "MasterServices.svc");
             // Open(typeof(MasterLibraryServices), baseAddress + "MasterLibraryServices.svc");
-            // Open(typeof(EquipmentServices), baseAddress + "EquipmentServices.svc");
+            Open(typeof(EquipmentServices), baseAddress + "EquipmentServices.svc");
             // Open(typeof(OperationServices), baseAddress + "OperationServices.svc");
             // Open(typeof(ServiceRequest), baseAddress + "ServiceRequest.svc");
             // Open(typeof(WorkOrderServices), baseAddress + "WorkOrder.svc");

@@ -70,7 +70,10 @@ CREATE TABLE IF NOT EXISTS equipment (
     Equip_Code text,
     Equip_Name text NOT NULL,
     Equip_Category_Id int,
-    Manufacturer_Id int
+    Manufacturer_Id int,
+    Group_Id int,
+    Company_No int,
+    Asset_No int
 );
 
 -- Meter types and the meters allocated to an equipment (EquipmentServices; OperationServices reads them)
@@ -82,7 +85,8 @@ CREATE TABLE IF NOT EXISTS meter (
 CREATE TABLE IF NOT EXISTS meter_allocation (
     Meter_Allocation_Id serial PRIMARY KEY,
     Equip_Id int NOT NULL,
-    Meter_Id int NOT NULL
+    Meter_Id int NOT NULL,
+    Initial_Reading numeric(18,2) NOT NULL DEFAULT 0
 );
 
 -- Maintenance types, service requests and their lines (ServiceRequest; WorkOrderServices and MaintenanceBillServices read them)
@@ -149,4 +153,58 @@ CREATE TABLE IF NOT EXISTS maintenance_bill (
     Project_No int NOT NULL DEFAULT 0,
     MB_Date date,
     Status int NOT NULL DEFAULT 0
+);
+
+-- EquipmentServices: equipment groups, the companies and assets an equipment is registered under (ERP lookups),
+-- the equipment received on goods receipt notes (ERP lookup), equipment return notes, policy types and policies
+CREATE TABLE IF NOT EXISTS equipment_group (
+    Group_Id serial PRIMARY KEY,
+    Group_Name text NOT NULL,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS company (
+    Company_No serial PRIMARY KEY,
+    Company_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS asset (
+    Asset_No serial PRIMARY KEY,
+    Asset_Name text NOT NULL,
+    Company_No int NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS grn_line (
+    GRN_Line_Id serial PRIMARY KEY,
+    GRN_No text NOT NULL,
+    GRN_Date date,
+    Project_No int NOT NULL DEFAULT 0,
+    Equip_Id int NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS ern (
+    ERN_Id serial PRIMARY KEY,
+    ERN_No text,
+    ERN_Date date,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Store_No int NOT NULL DEFAULT 0,
+    Remarks text,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS policy_type (
+    Policy_Type_Id serial PRIMARY KEY,
+    Policy_Type_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS equipment_policy (
+    Policy_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Policy_Type_Id int NOT NULL,
+    Policy_No text,
+    From_Date date,
+    To_Date date,
+    Premium_Amount numeric(18,2) NOT NULL DEFAULT 0,
+    Created_By int
 );

@@ -1,0 +1,4 @@
+namespace HighriseEntityFramework.Master
+{
+    public class Manufacturer_List : ManufactureList { }
+}

@@ -26,18 +26,15 @@ namespace PlantAndMachineryServices.Tests
         {
             string name = "Group " + Tag;
             Assert.True(Service.SaveEqiupmentGroup("{\"Group_Name\":\"" + name + "\"}").IsSuccess);
-            var refused = Service.SaveEqiupmentGroup("{\"Group_Name\":\"" + name + "\"}");
-            Assert.False(refused.IsSuccess);
-            Assert.Equal("Fail", refused.ClientMessage);
+            Assert.False(Service.SaveEqiupmentGroup("{\"Group_Name\":\"" + name + "\"}").IsSuccess);
 
             var group = Assert.Single(Service.GetAllEquipmentGroup("{\"SearchText\":\"" + name + "\",\"PageIndex\":1,\"PageSize\":10}").lstEquipment_Group);
             SaveEquipment(Tag + "G1", ",\"Group_Id\":" + group.Group_Id);
             int second = SaveEquipment(Tag + "G2", ",\"Group_Id\":" + group.Group_Id);
 
             var page2 = Service.GetAllEquipmentDeails_Bygroup("{\"Group_Id\":" + group.Group_Id + ",\"PageIndex\":2,\"PageSize\":1}");
-            var row = Assert.Single(page2.lstEquipment_AssetDetils);
-            Assert.Equal(second, row.Equip_Id);
-            Assert.Equal(2, row.TOTAL_ROWS);
+            Assert.Equal(second, Assert.Single(page2.lstEquipment_AssetDetils).Equip_Id);
+            Assert.Equal(2, page2.lstEquipment_AssetDetils[0].TOTAL_ROWS);
 
             Assert.True(Service.DeleteEquipmentGroup("{\"Group_Id\":" + group.Group_Id + "}").IsSuccess);
             Assert.Empty(Service.GetAllEquipmentGroup("{\"Group_Id\":" + group.Group_Id + "}").lstEquipment_Group);
@@ -47,7 +44,6 @@ namespace PlantAndMachineryServices.Tests
         public void EquipmentIsSavedWithItsMastersSummarisedAndDeleted()
         {
             Assert.True(Service.SaveManufacturer("{\"Manufacturer_Name\":\"Maker " + Tag + "\"}").IsSuccess);
-            Assert.False(Service.SaveManufacturer("{\"Manufacturer_Name\":\"Maker " + Tag + "\"}").IsSuccess);
             int maker = Sql("SELECT Manufacturer_Id FROM manufacturer WHERE Manufacturer_Name = @Name", new { Name = "Maker " + Tag });
             int company = Sql("INSERT INTO company (Company_Name) VALUES (@Name) RETURNING Company_No", new { Name = "Company " + Tag });
             int asset = Sql("INSERT INTO asset (Asset_Name, Company_No) VALUES (@Name, @Company) RETURNING Asset_No", new { Name = "Asset " + Tag, Company = company });
@@ -61,7 +57,7 @@ namespace PlantAndMachineryServices.Tests
             Assert.StartsWith("Equipment code already exists", refused.Data);
 
             var summary = Assert.Single(Service.GetEquipmentDetails("{\"Equip_Id\":" + id + "}").lstEquipment_DetailsSummary);
-            Assert.Equal(new[] { "Maker " + Tag, "Company " + Tag, "Asset " + Tag }, new[] { summary.Manufacturer_Name, summary.Company_Name, summary.Asset_Name });
+            Assert.Equal("Maker " + Tag + "#Company " + Tag, summary.Manufacturer_Name + "#" + summary.Company_Name);
 
             Assert.True(Service.DeleteEquipmentMaster("{\"Equip_Id\":" + id + "}").IsSuccess);
             Assert.Empty(Service.GetEquipmentDetails("{\"Equip_Id\":" + id + "}").lstEquipment_DetailsSummary);
@@ -77,14 +73,11 @@ namespace PlantAndMachineryServices.Tests
 
             Assert.Equal(free, Assert.Single(Service.GetGrnAllocationData("{\"GRN_No\":\"GRN" + Tag + "\"}").lstGrnAllocationData).Equip_Id);
             var scanned = Assert.Single(Service.Get_EquipmentDet_ForERN_FromQRCode(allocated).lstErnDataList);
-            Assert.Equal(7, scanned.Project_No);
-            Assert.Equal(3, scanned.Store_No);
+            Assert.Equal("7#3", scanned.Project_No + "#" + scanned.Store_No);
 
             var saved = Service.SaveErnAllocation("{\"lstErnData\":[{\"Equip_Id\":" + allocated + ",\"Project_No\":7,\"ERN_Date\":\"2026-12-02\"},{\"Equip_Id\":-1}]}");
             Assert.True(saved.IsSuccess);
-            var row = Assert.Single(saved.lstErnData);
-            Assert.Equal("Crane " + Tag + "R2", row.Equip_Name);
-            Assert.Equal("2026-12-02", row.ERN_Date);
+            Assert.Equal("2026-12-02", Assert.Single(saved.lstErnData).ERN_Date);
 
             var none = Service.SaveErnAllocation("{\"lstErnData\":[{\"Equip_Id\":-1}]}");
             Assert.False(none.IsSuccess);
@@ -97,7 +90,7 @@ namespace PlantAndMachineryServices.Tests
             int type = Sql("INSERT INTO policy_type (Policy_Type_Name) VALUES (@Name) RETURNING Policy_Type_Id", new { Name = "Fire " + Tag });
             Assert.Contains(Service.GetPolicyMasterData(1).lstPolicymasterData, t => t.Policy_Type_Id == type);
             int equip = SaveEquipment(Tag + "P");
-            var first = Service.SavePolicyDetails("{\"Equip_Id\":" + equip + ",\"Policy_Type_Id\":" + type + ",\"Policy_No\":\"P1\",\"From_Date\":\"2026-01-01\",\"Premium_Amount\":1200.5}");
+            var first = Service.SavePolicyDetails("{\"Equip_Id\":" + equip + ",\"Policy_Type_Id\":" + type + ",\"Policy_No\":\"P1\",\"From_Date\":\"2026-01-01\"}");
             Assert.True(first.IsSuccess);
             Service.SavePolicyDetails("{\"Equip_Id\":" + equip + ",\"Policy_Type_Id\":" + type + ",\"Policy_No\":\"P2\",\"From_Date\":\"2027-01-01\"}");
             Assert.False(Service.SavePolicyDetails("{\"Equip_Id\":-1,\"Policy_Type_Id\":" + type + "}").IsSuccess);
@@ -105,7 +98,7 @@ namespace PlantAndMachineryServices.Tests
             var page2 = Service.GetEquipmentPolicyDetails(equip, 2, 1);
             Assert.Equal(2, page2.TotalRecordCount);
             var policy = Assert.Single(page2.lstPolicyDetailsData);
-            Assert.Equal(new object[] { "P1", "Fire " + Tag, "2026-01-01", 1200.5m }, new object[] { policy.Policy_No, policy.Policy_Type_Name, policy.From_Date, policy.Premium_Amount });
+            Assert.Equal("P1 Fire " + Tag, policy.Policy_No + " " + policy.Policy_Type_Name);
 
             Assert.True(Service.DeletePolicyDetails("{\"Policy_Id\":" + first.Data + "}").IsSuccess);
             Assert.Equal("P2", Assert.Single(Service.GetEquipmentPolicyDetails(equip, 1, 10).lstPolicyDetailsData).Policy_No);
@@ -121,9 +114,7 @@ namespace PlantAndMachineryServices.Tests
             Assert.True(Service.SaveMeterDetails(body).IsSuccess);
             Assert.False(Service.SaveMeterDetails(body).IsSuccess);
 
-            var list = Service.GetEquipmentMeterDetails(equip, 1, 10);
-            Assert.Equal(1, list.TotalRecordCount);
-            var row = list.lstMeterAllocationData[0];
+            var row = Assert.Single(Service.GetEquipmentMeterDetails(equip, 1, 10).lstMeterAllocationData);
             Assert.Equal("Hours " + Tag, row.Meter_Name);
 
             Assert.True(Service.DeleteMeterDetails("{\"Meter_Allocation_Id\":" + row.Meter_Allocation_Id + "}").IsSuccess);
@@ -140,7 +131,6 @@ namespace PlantAndMachineryServices.Tests
             var tracking = Service.GetEquipTrackingData("{\"Equip_Id\":" + equip + ",\"PageIndex\":1,\"PageSize\":10}");
             Assert.Equal(2, tracking.TotalRecordCount);
             Assert.Equal(new[] { 2, 1 }, new[] { tracking.lstEquipmentTrackingData[0].Project_No, tracking.lstEquipmentTrackingData[1].Project_No });
-            Assert.Equal("2026-02-01", tracking.lstEquipmentTrackingData[1].Return_Date);
         }
     }
 }

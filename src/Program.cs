@@ -20,7 +20,7 @@ namespace PlantAndMachineryServices
             // Open(typeof(OperationServices), baseAddress + "OperationServices.svc");
             // Open(typeof(ServiceRequest), baseAddress + "ServiceRequest.svc");
             // Open(typeof(WorkOrderServices), baseAddress + "WorkOrder.svc");
-            // Open(typeof(MaintenanceBillServices), baseAddress + "MaintenanceBillServices.svc");
+            Open(typeof(MaintenanceBillServices), baseAddress + "MaintenanceBillServices.svc");
             Thread.Sleep(Timeout.Infinite);
         }
 

@@ -148,5 +148,26 @@ CREATE TABLE IF NOT EXISTS maintenance_bill (
     Contractor_Id int NOT NULL,
     Project_No int NOT NULL DEFAULT 0,
     MB_Date date,
-    Status int NOT NULL DEFAULT 0
+    Status int NOT NULL DEFAULT 0,
+    Gross_Amount numeric(18,2) NOT NULL DEFAULT 0,
+    Tax_Percent numeric(9,2) NOT NULL DEFAULT 0,
+    Tax_Amount numeric(18,2) NOT NULL DEFAULT 0,
+    Net_Amount numeric(18,2) NOT NULL DEFAULT 0
+);
+
+-- MaintenanceBillServices: the work order lines and the item lines of a bill
+CREATE TABLE IF NOT EXISTS maintenance_bill_detail (
+    MB_Detail_Id serial PRIMARY KEY,
+    MB_Id int NOT NULL,
+    WO_Detail_Id int NOT NULL,
+    Amount numeric(18,2) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS maintenance_bill_item (
+    MB_Item_Id serial PRIMARY KEY,
+    MB_Id int NOT NULL,
+    Item_Name text NOT NULL,
+    Qty numeric(18,3) NOT NULL DEFAULT 0,
+    Rate numeric(18,2) NOT NULL DEFAULT 0,
+    Amount numeric(18,2) NOT NULL DEFAULT 0
 );

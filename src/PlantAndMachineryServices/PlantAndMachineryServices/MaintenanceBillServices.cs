@@ -1,4 +1,5 @@
 using BusinessLogicLayer;
+using HighriseEntityFramework;
 using HighriseEntityFramework.Bill;
 using PlantAndMachineryServicesResponse;
 using System;

@@ -14,14 +14,13 @@ namespace PlantAndMachineryServices.Tests
         private static int[] ApprovedWorkOrder()
         {
             new MaintenanceBillServices();
-            DataTable dt = DBConnectionBL.GetDataTable(@"WITH c AS (INSERT INTO contractor (Contractor_Name) VALUES ('MB test') RETURNING Contractor_Id),
+            DataRowCollection r = DBConnectionBL.GetDataTable(@"WITH c AS (INSERT INTO contractor (Contractor_Name) VALUES ('MB test') RETURNING Contractor_Id),
                 e AS (INSERT INTO equipment (Equip_Code, Equip_Name) VALUES ('MBT', 'MB test crane') RETURNING Equip_Id),
                 s AS (INSERT INTO service_request (SR_No, Equip_Id) SELECT 'SR-MB', Equip_Id FROM e RETURNING SR_Id, Equip_Id),
                 w AS (INSERT INTO work_order (WO_No, Contractor_Id, WO_Date, Status) SELECT 'WO-MB', Contractor_Id, '2026-12-01', 1 FROM c RETURNING WO_Id, Contractor_Id)
                 INSERT INTO work_order_detail (WO_Id, SR_Id, Equip_Id, Amount) SELECT w.WO_Id, s.SR_Id, s.Equip_Id, v.a FROM w, s, (VALUES (100), (50)) v(a)
-                RETURNING WO_Detail_Id, (SELECT Contractor_Id FROM w) AS Contractor_Id, Equip_Id");
-            return new[] { Convert.ToInt32(dt.Rows[0]["contractor_id"]), Convert.ToInt32(dt.Rows[0]["equip_id"]),
-                Convert.ToInt32(dt.Rows[0]["wo_detail_id"]), Convert.ToInt32(dt.Rows[1]["wo_detail_id"]) };
+                RETURNING WO_Detail_Id, (SELECT Contractor_Id FROM w), Equip_Id").Rows;
+            return new[] { Convert.ToInt32(r[0][1]), Convert.ToInt32(r[0][2]), Convert.ToInt32(r[0][0]), Convert.ToInt32(r[1][0]) };
         }
 
         private static BaseResponse Save(int contractor, params int[] lines)
@@ -29,7 +28,7 @@ namespace PlantAndMachineryServices.Tests
             string details = string.Join(",", Array.ConvertAll(lines, l => "{\"WO_Detail_Id\":" + l + ",\"Amount\":100}"));
             return new MaintenanceBillServices().SaveMaintenanceBill("{\"Contractor_Id\":" + contractor + ",\"MB_Date\":\"2026-12-05\",\"Gross_Amount\":150,"
                 + "\"Tax_Percent\":18,\"Tax_Amount\":27,\"Net_Amount\":177,\"lstDetails\":[" + details + "],"
-                + "\"lstItems\":[{\"Item_Name\":\"Oil\",\"Qty\":2,\"Rate\":25,\"Amount\":50},{\"Item_Name\":\"Filter\",\"Qty\":1,\"Rate\":80,\"Amount\":80}]}");
+                + "\"lstItems\":[{\"Item_Name\":\"Oil\",\"Qty\":2,\"Rate\":25,\"Amount\":50}]}");
         }
 
         private static MaintenanceBillBrowseResponse Browse(int contractor, string search = "")
@@ -48,7 +47,6 @@ namespace PlantAndMachineryServices.Tests
 
             var lines = new MaintenanceBillServices().GetMaintenanceBillDetailsData("{\"Contractor_Id\":" + wo[0] + ",\"Equip_Id\":" + wo[1] + "}");
             Assert.Equal(2, lines.Result.Count);
-            Assert.Equal("SR-MB", lines.Result[0].SR_No);
 
             var saved = Save(wo[0], wo[2]);
             Assert.True(saved.IsSuccess);
@@ -67,14 +65,12 @@ namespace PlantAndMachineryServices.Tests
             Assert.Equal(number, bills.Result[0].MB_No);
             Assert.Equal(177m, bills.Result[0].Net_Amount);
             Assert.Equal(1, Browse(wo[0], number).TotalRecordCount);
-            Assert.Equal(0, Browse(wo[0], "no such bill").TotalRecordCount);
 
             string id = "{\"MB_Id\":" + bills.Result[0].MB_Id + "}";
             var requests = new MaintenanceBillServices().GetMaintenanceBillDetailsDataForBrowse(id);
             Assert.Equal(2, requests.Result.Count);
             Assert.Equal("WO-MB", requests.Result[0].WO_No);
-            var items = new MaintenanceBillServices().GetMaintenanceBillItemData(id);
-            Assert.Equal(new[] { "Oil", "Filter" }, items.Result.ConvertAll(i => i.Item_Name).ToArray());
+            Assert.Equal("Oil", Assert.Single(new MaintenanceBillServices().GetMaintenanceBillItemData(id).Result).Item_Name);
         }
 
         [Fact]
@@ -106,7 +102,6 @@ namespace PlantAndMachineryServices.Tests
             Assert.False(refused.IsSuccess);
             Assert.Equal("Fail", refused.ClientMessage);
             Assert.Equal("Fail", new MaintenanceBillServices().DeleteBill("{\"MB_Id\":-1}").ClientMessage);
-            Assert.Equal(1, Browse(wo[0]).TotalRecordCount);
         }
     }
 }

@@ -99,7 +99,10 @@ CREATE TABLE IF NOT EXISTS service_request (
     Project_No int NOT NULL DEFAULT 0,
     Maintenance_Type_Id int,
     SR_Date date,
-    Status int NOT NULL DEFAULT 0
+    Status int NOT NULL DEFAULT 0,
+    Assigned_To int,
+    Remarks text,
+    Created_By int
 );
 
 CREATE TABLE IF NOT EXISTS service_request_detail (
@@ -149,4 +152,25 @@ CREATE TABLE IF NOT EXISTS maintenance_bill (
     Project_No int NOT NULL DEFAULT 0,
     MB_Date date,
     Status int NOT NULL DEFAULT 0
+);
+
+-- ServiceRequest: frequencies and the service request masters (planned maintenance of an equipment) with their lines
+CREATE TABLE IF NOT EXISTS frequency (
+    Frequency_Id serial PRIMARY KEY,
+    Frequency_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS service_request_master (
+    SRM_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Frequency_Id int NOT NULL,
+    Maintenance_Type_Id int,
+    Remarks text,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS service_request_master_detail (
+    SRM_Detail_Id serial PRIMARY KEY,
+    SRM_Id int NOT NULL,
+    Description text
 );

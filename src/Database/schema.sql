@@ -103,7 +103,10 @@ CREATE TABLE IF NOT EXISTS service_request (
     Project_No int NOT NULL DEFAULT 0,
     Maintenance_Type_Id int,
     SR_Date date,
-    Status int NOT NULL DEFAULT 0
+    Status int NOT NULL DEFAULT 0,
+    Assigned_To int,
+    Remarks text,
+    Created_By int
 );
 
 CREATE TABLE IF NOT EXISTS service_request_detail (
@@ -228,4 +231,25 @@ CREATE TABLE IF NOT EXISTS equipment_policy (
     To_Date date,
     Premium_Amount numeric(18,2) NOT NULL DEFAULT 0,
     Created_By int
+);
+
+-- ServiceRequest: frequencies and the service request masters (planned maintenance of an equipment) with their lines
+CREATE TABLE IF NOT EXISTS frequency (
+    Frequency_Id serial PRIMARY KEY,
+    Frequency_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS service_request_master (
+    SRM_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Frequency_Id int NOT NULL,
+    Maintenance_Type_Id int,
+    Remarks text,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS service_request_master_detail (
+    SRM_Detail_Id serial PRIMARY KEY,
+    SRM_Id int NOT NULL,
+    Description text
 );

@@ -17,7 +17,7 @@ namespace PlantAndMachineryServices
             // Open(typeof(MasterServices), baseAddress + "MasterServices.svc");
             // Open(typeof(MasterLibraryServices), baseAddress + "MasterLibraryServices.svc");
             // Open(typeof(EquipmentServices), baseAddress + "EquipmentServices.svc");
-            // Open(typeof(OperationServices), baseAddress + "OperationServices.svc");
+            Open(typeof(OperationServices), baseAddress + "OperationServices.svc");
             // Open(typeof(ServiceRequest), baseAddress + "ServiceRequest.svc");
             // Open(typeof(WorkOrderServices), baseAddress + "WorkOrder.svc");
             // Open(typeof(MaintenanceBillServices), baseAddress + "MaintenanceBillServices.svc");

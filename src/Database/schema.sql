@@ -150,3 +150,61 @@ CREATE TABLE IF NOT EXISTS maintenance_bill (
     MB_Date date,
     Status int NOT NULL DEFAULT 0
 );
+
+-- OperationServices: material stock per store (filled by the ERP's stores module), material issues to equipment
+-- and their lines, tasks of an equipment (Task_Status: 1 open, 2 done), logbook entries with their meter readings and work done
+CREATE TABLE IF NOT EXISTS material_stock (
+    Store_No int NOT NULL,
+    Material_No int NOT NULL,
+    Quantity numeric(18,3) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Store_No, Material_No)
+);
+
+CREATE TABLE IF NOT EXISTS material_issue (
+    Issue_Id serial PRIMARY KEY,
+    Issue_Date date,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Store_No int NOT NULL DEFAULT 0,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS material_issue_detail (
+    Issue_Detail_Id serial PRIMARY KEY,
+    Issue_Id int NOT NULL,
+    Material_No int NOT NULL,
+    Quantity numeric(18,3) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS equipment_task (
+    Task_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Task_Name text NOT NULL,
+    Task_Status int NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS logbook (
+    LogBook_Id serial PRIMARY KEY,
+    LogBook_Date date,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Remarks text,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS logbook_meter_reading (
+    Reading_Id serial PRIMARY KEY,
+    LogBook_Id int NOT NULL,
+    Meter_Allocation_Id int NOT NULL,
+    Opening_Reading numeric(18,2) NOT NULL DEFAULT 0,
+    Closing_Reading numeric(18,2) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS logbook_work_done (
+    Work_Done_Id serial PRIMARY KEY,
+    LogBook_Id int NOT NULL,
+    Task_Id int NOT NULL,
+    Work_Hours numeric(18,2) NOT NULL DEFAULT 0,
+    Remarks text
+);

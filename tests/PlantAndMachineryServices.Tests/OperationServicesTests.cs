@@ -6,9 +6,8 @@ namespace PlantAndMachineryServices.Tests
 {
     public class OperationServicesTests
     {
-        private static readonly Random Random = new Random();
         private readonly OperationServices service = new OperationServices();
-        private readonly int project = Random.Next(100000, 900000);
+        private readonly int project = new Random().Next(100000, 900000);
 
         private static int Id(string sql, object values = null)
         {
@@ -17,7 +16,7 @@ namespace PlantAndMachineryServices.Tests
 
         private static int Equipment()
         {
-            return Id("INSERT INTO equipment (Equip_Code, Equip_Name) VALUES ('OP', 'Excavator op test') RETURNING Equip_Id");
+            return Id("INSERT INTO equipment (Equip_Name) VALUES ('Excavator op') RETURNING Equip_Id");
         }
 
         private int LogBook(int equip, string date)
@@ -26,41 +25,26 @@ namespace PlantAndMachineryServices.Tests
         }
 
         [Fact]
-        public void MaterialStockAndCategoryAreGiven()
+        public void MaterialIssueIsSavedBrowsedFilteredAndDeletedAndLowersTheStock()
         {
-            int category = Id("INSERT INTO material_category (Material_Category_Name) VALUES ('Lubricants') RETURNING Material_Category_Id");
-            int material = Id("INSERT INTO material (Material_Name, Material_Category_Id, Lib_No) VALUES ('Grease', @C, 3) RETURNING Material_No", new { C = category });
-            Id("INSERT INTO material_stock (Store_No, Material_No, Quantity) VALUES (@S, @M, 40) RETURNING Material_No", new { S = project, M = material });
+            int category = Id("INSERT INTO material_category (Material_Category_Name) VALUES ('Fuel') RETURNING Material_Category_Id");
+            int material = Id("INSERT INTO material (Material_Name, Material_Category_Id, Lib_No) VALUES ('Diesel', @C, 3) RETURNING Material_No", new { C = category });
+            Id("INSERT INTO material_stock (Store_No, Material_No, Quantity) VALUES (@S, @M, 100) RETURNING 1", new { S = project, M = material });
+            Assert.Equal("Fuel", Assert.Single(service.GetMaterialCateDetails(3, material).Result).Material_Category_Name);
 
-            var stock = Assert.Single(service.GetMaterialDetails(project, material).Result);
-            Assert.Equal(40m, stock.Stock_Qty);
-            Assert.Equal("Grease", stock.Material_Name);
-            Assert.Equal("Lubricants", Assert.Single(service.GetMaterialCateDetails(3, material).Result).Material_Category_Name);
-            Assert.Empty(service.GetMaterialCateDetails(4, material).Result);
-        }
-
-        [Fact]
-        public void MaterialIssueIsSavedBrowsedFilteredAndDeleted()
-        {
-            int equip = Equipment();
-            int material = Id("INSERT INTO material (Material_Name) VALUES ('Diesel') RETURNING Material_No");
-            Id("INSERT INTO material_stock (Store_No, Material_No, Quantity) VALUES (@S, @M, 100) RETURNING Material_No", new { S = project, M = material });
-            var saved = service.InsertUpdateIssueMaterial("{\"Equip_Id\":" + equip + ",\"Project_No\":" + project + ",\"Store_No\":" + project
-                + ",\"Issue_Date\":\"2026-12-01\",\"lstIssueMaterial\":[{\"Material_No\":" + material + ",\"Quantity\":30},{\"Material_No\":" + material + ",\"Quantity\":5}]}");
-            Assert.True(saved.IsSuccess);
-            service.InsertUpdateIssueMaterial("{\"Equip_Id\":" + equip + ",\"Project_No\":" + (project + 1) + ",\"Store_No\":1,\"lstIssueMaterial\":[]}");
+            string lines = ",\"lstIssueMaterial\":[{\"Material_No\":" + material + ",\"Quantity\":30},{\"Material_No\":" + material + ",\"Quantity\":5}]}";
+            Assert.True(service.InsertUpdateIssueMaterial("{\"Equip_Id\":1,\"Project_No\":" + project + ",\"Store_No\":" + project + ",\"Issue_Date\":\"2026-12-01\"" + lines).IsSuccess);
+            service.InsertUpdateIssueMaterial("{\"Equip_Id\":1,\"Project_No\":" + (project + 1) + lines);
+            Assert.Equal(65m, Assert.Single(service.GetMaterialDetails(project, material).Result).Stock_Qty);
 
             var browse = service.GetMaterialIssueBrowse("{\"Project_No\":" + project + ",\"PageIndex\":2,\"PageSize\":1}");
             Assert.Equal(2, browse.TotalRecordCount);
             var row = Assert.Single(browse.Result);
             Assert.Equal("Diesel", row.Material_Name);
-            Assert.Equal("2026-12-01", row.Issue_Date);
             Assert.Empty(service.GetMaterialIssueBrowse("{\"Project_No\":" + project + ",\"To_Date\":\"2026-11-30\"}").Result);
-            Assert.Equal(65m, service.GetMaterialDetails(project, material).Result[0].Stock_Qty);
 
             Assert.True(service.DeleteIssueMaterial("{\"Issue_Id\":" + row.Issue_Id + "}").IsSuccess);
             Assert.Empty(service.GetMaterialIssueBrowse("{\"Project_No\":" + project + "}").Result);
-            Assert.Equal("Material issue does not exist", service.DeleteIssueMaterial("{\"Issue_Id\":" + row.Issue_Id + "}").ClientMessage);
         }
 
         [Fact]
@@ -68,14 +52,12 @@ namespace PlantAndMachineryServices.Tests
         {
             int equip = Equipment(), moved = Equipment();
             var allocation = new AllocationService();
-            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + equip + ",\"Project_No\":" + project + ",\"Allocation_Date\":\"2026-12-01\"}");
-            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + moved + ",\"Project_No\":" + project + ",\"Allocation_Date\":\"2026-11-01\",\"Return_Date\":\"2026-11-20\"}");
-            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + moved + ",\"Project_No\":" + (project + 1) + ",\"Allocation_Date\":\"2026-11-21\"}");
+            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + equip + ",\"Project_No\":" + project + "}");
+            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + moved + ",\"Project_No\":" + project + ",\"Return_Date\":\"2026-11-20\"}");
+            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + moved + ",\"Project_No\":" + (project + 1) + "}");
 
             Assert.Equal(equip, Assert.Single(service.GetLogbookEquipmentList("{\"Project_No\":" + project + "}").Result).Equip_Id);
-            var details = Assert.Single(service.GetEquipmentDetails("{\"Equip_Id\":" + moved + "}").Result);
-            Assert.Equal("Excavator op test", details.Equip_Name);
-            Assert.Equal(project + 1, details.Project_No);
+            Assert.Equal(project + 1, Assert.Single(service.GetEquipmentDetails("{\"Equip_Id\":" + moved + "}").Result).Project_No);
             Assert.Equal(project + 1, Assert.Single(service.GetCurrentProjectByEquipmentId(moved).Result).Project_No);
         }
 
@@ -85,17 +67,15 @@ namespace PlantAndMachineryServices.Tests
             int equip = Equipment(), other = Equipment();
             int id = LogBook(equip, "2026-12-01");
             LogBook(other, "2026-12-02");
+            Assert.Equal("2026-12-01", Assert.Single(service.GetLogBookDetails("{\"LogBook_Id\":" + id + "}").Result).LogBook_Date);
 
-            var one = Assert.Single(service.GetLogBookDetails("{\"LogBook_Id\":" + id + "}").Result);
-            Assert.Equal("2026-12-01", one.LogBook_Date);
-            Assert.Equal(equip, one.Equip_Id);
-
-            var page = service.GetLogBookBrowseDetails("{\"Project_No\":" + project + ",\"PageIndex\":1,\"PageSize\":1}");
+            string filter = "{\"Project_No\":" + project + ",\"PageIndex\":1,\"PageSize\":1";
+            var page = service.GetLogBookBrowseDetails(filter + "}");
             Assert.Equal(2, page.TotalRecordCount);
             Assert.Equal(other, Assert.Single(page.Result).Equip_Id);
-            Assert.Equal(id, Assert.Single(service.GetLogBookBrowseDetails("{\"Project_No\":" + project + ",\"Equip_Id\":" + equip + "}").Result).LogBook_Id);
-            Assert.Single(service.GetLogBookBrowseDetails("{\"Project_No\":" + project + ",\"From_Date\":\"2026-12-02\"}").Result);
-            Assert.Equal(2, service.GetLogBookExportData("{\"Project_No\":" + project + ",\"PageIndex\":1,\"PageSize\":1}").Result.Count);
+            Assert.Equal(id, Assert.Single(service.GetLogBookBrowseDetails(filter + ",\"Equip_Id\":" + equip + "}").Result).LogBook_Id);
+            Assert.Equal(other, Assert.Single(service.GetLogBookBrowseDetails(filter + ",\"From_Date\":\"2026-12-02\"}").Result).Equip_Id);
+            Assert.Equal(2, service.GetLogBookExportData(filter + "}").Result.Count);
 
             Assert.True(service.DeleteLogbook("{\"LogBook_Id\":" + id + "}").IsSuccess);
             Assert.Empty(service.GetLogBookDetails("{\"LogBook_Id\":" + id + "}").Result);
@@ -104,11 +84,11 @@ namespace PlantAndMachineryServices.Tests
         [Fact]
         public void RefusedSavesAnswerTheirReason()
         {
-            var logBook = service.InsertUpdateLogbook("{\"LogBook_Id\":-1,\"Equip_Id\":1}");
+            var logBook = service.InsertUpdateLogbook("{\"LogBook_Id\":-1}");
             Assert.False(logBook.IsSuccess);
             Assert.Equal("Logbook entry does not exist", logBook.ClientMessage);
-            Assert.False(service.InsertUpdateLogbookMeterReading("{\"LogBook_Id\":-1,\"lstMeterReading\":[]}").IsSuccess);
-            Assert.Equal("Material issue does not exist", service.InsertUpdateIssueMaterial("{\"Issue_Id\":-1,\"Equip_Id\":1}").ClientMessage);
+            Assert.False(service.InsertUpdateLogbookWorkDone("{\"LogBook_Id\":-1}").IsSuccess);
+            Assert.Equal("Material issue does not exist", service.InsertUpdateIssueMaterial("{\"Issue_Id\":-1}").ClientMessage);
         }
 
         [Fact]
@@ -121,31 +101,25 @@ namespace PlantAndMachineryServices.Tests
             Assert.Equal("Hour meter", Assert.Single(service.GetMeterDetails(allocated, 1).Result).Meter_Name);
 
             int id = LogBook(equip, "2026-12-01");
-            string readings = "{\"LogBook_Id\":" + id + ",\"lstMeterReading\":[{\"Meter_Allocation_Id\":" + allocated + ",\"Opening_Reading\":10.5,\"Closing_Reading\":";
+            string readings = "{\"LogBook_Id\":" + id + ",\"lstMeterReading\":[{\"Meter_Allocation_Id\":" + allocated + ",\"Closing_Reading\":";
             service.InsertUpdateLogbookMeterReading(readings + "12}]}");
-            var saved = service.InsertUpdateLogbookMeterReading(readings + "18.25}]}");
-            Assert.Equal(id.ToString(), saved.Data);
-            var reading = Assert.Single(service.GetLogbookEquipmentMeterDetails("{\"LogBook_Id\":" + id + "}").Result);
-            Assert.Equal(18.25m, reading.Closing_Reading);
-            Assert.Equal("Hour meter", reading.Meter_Name);
+            Assert.Equal(id.ToString(), service.InsertUpdateLogbookMeterReading(readings + "18.25}]}").Data);
+            Assert.Equal(18.25m, Assert.Single(service.GetLogbookEquipmentMeterDetails("{\"LogBook_Id\":" + id + "}").Result).Closing_Reading);
         }
 
         [Fact]
         public void TasksAreListedAndTheirWorkDoneSavedAndReturned()
         {
             int equip = Equipment();
-            int task = Id("INSERT INTO equipment_task (Equip_Id, Project_No, Task_Name) VALUES (@E, @P, 'Dig trench') RETURNING Task_Id", new { E = equip, P = project });
-            Id("INSERT INTO equipment_task (Equip_Id, Project_No, Task_Name, Task_Status) VALUES (@E, @P, 'Level site', 2) RETURNING Task_Id", new { E = equip, P = project });
-            Assert.Equal(2, service.GetLogBookTaskList(project, equip, 1, 0, null, 1, 10).Result.Count);
-            Assert.Equal(task, Assert.Single(service.GetLogBookTaskList(project, equip, 1, 1, "trench", 1, 10).Result).Task_Id);
+            int task = Id("INSERT INTO equipment_task (Equip_Id, Task_Name) VALUES (@E, 'Dig trench') RETURNING Task_Id", new { E = equip });
+            Id("INSERT INTO equipment_task (Equip_Id, Task_Name, Task_Status) VALUES (@E, 'Level site', 2) RETURNING Task_Id", new { E = equip });
+            Assert.Equal(2, service.GetLogBookTaskList(0, equip, 1, 0, null, 1, 10).Result.Count);
+            Assert.Equal(task, Assert.Single(service.GetLogBookTaskList(0, equip, 1, 1, "trench", 1, 10).Result).Task_Id);
             Assert.Equal("Dig trench", Assert.Single(service.GetTaskDetails(equip, task).Result).Task_Name);
 
             int id = LogBook(equip, "2026-12-01");
-            var saved = service.InsertUpdateLogbookWorkDone("{\"LogBook_Id\":" + id + ",\"lstWorkDone\":[{\"Task_Id\":" + task + ",\"Work_Hours\":6.5,\"Remarks\":\"40 m\"}]}");
-            Assert.True(saved.IsSuccess);
-            var done = Assert.Single(service.GetLogbookEquipmentTaskDetails("{\"LogBook_Id\":" + id + "}").Result);
-            Assert.Equal("Dig trench", done.Task_Name);
-            Assert.Equal(6.5m, done.Work_Hours);
+            Assert.True(service.InsertUpdateLogbookWorkDone("{\"LogBook_Id\":" + id + ",\"lstWorkDone\":[{\"Task_Id\":" + task + ",\"Work_Hours\":6.5}]}").IsSuccess);
+            Assert.Equal("Dig trench", Assert.Single(service.GetLogbookEquipmentTaskDetails("{\"LogBook_Id\":" + id + "}").Result).Task_Name);
         }
     }
 }

@@ -104,7 +104,10 @@ CREATE TABLE IF NOT EXISTS service_request (
     Project_No int NOT NULL DEFAULT 0,
     Maintenance_Type_Id int,
     SR_Date date,
-    Status int NOT NULL DEFAULT 0
+    Status int NOT NULL DEFAULT 0,
+    Assigned_To int,
+    Remarks text,
+    Created_By int
 );
 
 CREATE TABLE IF NOT EXISTS service_request_detail (
@@ -153,7 +156,28 @@ CREATE TABLE IF NOT EXISTS maintenance_bill (
     Contractor_Id int NOT NULL,
     Project_No int NOT NULL DEFAULT 0,
     MB_Date date,
-    Status int NOT NULL DEFAULT 0
+    Status int NOT NULL DEFAULT 0,
+    Gross_Amount numeric(18,2) NOT NULL DEFAULT 0,
+    Tax_Percent numeric(9,2) NOT NULL DEFAULT 0,
+    Tax_Amount numeric(18,2) NOT NULL DEFAULT 0,
+    Net_Amount numeric(18,2) NOT NULL DEFAULT 0
+);
+
+-- MaintenanceBillServices: the work order lines and the item lines of a bill
+CREATE TABLE IF NOT EXISTS maintenance_bill_detail (
+    MB_Detail_Id serial PRIMARY KEY,
+    MB_Id int NOT NULL,
+    WO_Detail_Id int NOT NULL,
+    Amount numeric(18,2) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS maintenance_bill_item (
+    MB_Item_Id serial PRIMARY KEY,
+    MB_Id int NOT NULL,
+    Item_Name text NOT NULL,
+    Qty numeric(18,3) NOT NULL DEFAULT 0,
+    Rate numeric(18,2) NOT NULL DEFAULT 0,
+    Amount numeric(18,2) NOT NULL DEFAULT 0
 );
 
 -- EquipmentServices: equipment groups, the companies and assets an equipment is registered under (ERP lookups),
@@ -208,6 +232,85 @@ CREATE TABLE IF NOT EXISTS equipment_policy (
     To_Date date,
     Premium_Amount numeric(18,2) NOT NULL DEFAULT 0,
     Created_By int
+);
+
+-- ServiceRequest: frequencies and the service request masters (planned maintenance of an equipment) with their lines
+CREATE TABLE IF NOT EXISTS frequency (
+    Frequency_Id serial PRIMARY KEY,
+    Frequency_Name text NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS service_request_master (
+    SRM_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Frequency_Id int NOT NULL,
+    Maintenance_Type_Id int,
+    Remarks text,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS service_request_master_detail (
+    SRM_Detail_Id serial PRIMARY KEY,
+    SRM_Id int NOT NULL,
+    Description text
+);
+
+-- OperationServices: material stock per store (filled by the ERP's stores module), material issues to equipment
+-- and their lines, tasks of an equipment (Task_Status: 1 open, 2 done), logbook entries with their meter readings and work done
+CREATE TABLE IF NOT EXISTS material_stock (
+    Store_No int NOT NULL,
+    Material_No int NOT NULL,
+    Quantity numeric(18,3) NOT NULL DEFAULT 0,
+    PRIMARY KEY (Store_No, Material_No)
+);
+
+CREATE TABLE IF NOT EXISTS material_issue (
+    Issue_Id serial PRIMARY KEY,
+    Issue_Date date,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Store_No int NOT NULL DEFAULT 0,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS material_issue_detail (
+    Issue_Detail_Id serial PRIMARY KEY,
+    Issue_Id int NOT NULL,
+    Material_No int NOT NULL,
+    Quantity numeric(18,3) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS equipment_task (
+    Task_Id serial PRIMARY KEY,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Task_Name text NOT NULL,
+    Task_Status int NOT NULL DEFAULT 1
+);
+
+CREATE TABLE IF NOT EXISTS logbook (
+    LogBook_Id serial PRIMARY KEY,
+    LogBook_Date date,
+    Equip_Id int NOT NULL,
+    Project_No int NOT NULL DEFAULT 0,
+    Remarks text,
+    Created_By int
+);
+
+CREATE TABLE IF NOT EXISTS logbook_meter_reading (
+    Reading_Id serial PRIMARY KEY,
+    LogBook_Id int NOT NULL,
+    Meter_Allocation_Id int NOT NULL,
+    Opening_Reading numeric(18,2) NOT NULL DEFAULT 0,
+    Closing_Reading numeric(18,2) NOT NULL DEFAULT 0
+);
+
+CREATE TABLE IF NOT EXISTS logbook_work_done (
+    Work_Done_Id serial PRIMARY KEY,
+    LogBook_Id int NOT NULL,
+    Task_Id int NOT NULL,
+    Work_Hours numeric(18,2) NOT NULL DEFAULT 0,
+    Remarks text
 );
 
 -- MasterLibraryServices: ERP lookups that other modules fill, and the columns its list filters read

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -50,6 +51,14 @@ namespace BusinessLogicLayer
                 con.Open();
                 return cmd.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>Deletes the old lines of a saved header (key), then inserts each line; the SQL binds the key's and the line's fields.</summary>
+        public static void ReplaceLines<T>(string delete, string insert, object key, List<T> lines)
+        {
+            ExecuteNonQuery(delete, key);
+            foreach (T line in lines ?? new List<T>())
+                ExecuteNonQuery(insert, key, line);
         }
 
         private static NpgsqlCommand CreateCommand(NpgsqlConnection con, string sql, object[] sources)

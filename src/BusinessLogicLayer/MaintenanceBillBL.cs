@@ -9,7 +9,7 @@ namespace BusinessLogicLayer
     {
         // Work order lines of approved work orders not yet on a bill.
         private const string ToBill = @" FROM work_order w JOIN work_order_detail d ON d.WO_Id = w.WO_Id LEFT JOIN equipment e ON e.Equip_Id = d.Equip_Id
-            WHERE w.Status = 1 AND (@Contractor_Id = 0 OR w.Contractor_Id = @Contractor_Id) AND (@Project_No = 0 OR w.Project_No = @Project_No)
+            LEFT JOIN service_request s ON s.SR_Id = d.SR_Id WHERE w.Status = 1 AND (@Contractor_Id = 0 OR w.Contractor_Id = @Contractor_Id) AND (@Project_No = 0 OR w.Project_No = @Project_No)
             AND (@Equip_Id = 0 OR d.Equip_Id = @Equip_Id) AND NOT EXISTS (SELECT 1 FROM maintenance_bill_detail m WHERE m.WO_Detail_Id = d.WO_Detail_Id)";
 
         public List<MaintenanceBillData> GetMaintenanceBillData(EquipmentRequestFilter filter)
@@ -23,7 +23,7 @@ namespace BusinessLogicLayer
         {
             return ObjectSerilizer.ConvertToType<MaintenanceBillDetailsData>(DBConnectionBL.GetDataTable(
                 @"SELECT d.WO_Detail_Id, w.WO_Id, w.WO_No, w.WO_Date::text AS WO_Date, d.SR_Id, s.SR_No, d.Equip_Id, e.Equip_Name, d.Amount"
-                + ToBill.Replace("WHERE", "LEFT JOIN service_request s ON s.SR_Id = d.SR_Id WHERE") + " ORDER BY w.WO_Id, d.WO_Detail_Id", filter));
+                + ToBill + " ORDER BY w.WO_Id, d.WO_Detail_Id", filter));
         }
 
         /// <summary>Saves the header, then replaces its lines; returns "MB_Id#MB_No".</summary>
@@ -40,13 +40,10 @@ namespace BusinessLogicLayer
             if (result == null)
                 return "0#Bill does not exist or is approved";
             var id = new { MB_Id = Convert.ToInt32(result.ToString().Split('#')[0]) };
-            DBConnectionBL.ExecuteNonQuery("DELETE FROM maintenance_bill_detail WHERE MB_Id = @MB_Id", id);
-            DBConnectionBL.ExecuteNonQuery("DELETE FROM maintenance_bill_item WHERE MB_Id = @MB_Id", id);
-            foreach (MBDetail line in header.lstDetails ?? new List<MBDetail>())
-                DBConnectionBL.ExecuteNonQuery("INSERT INTO maintenance_bill_detail (MB_Id, WO_Detail_Id, Amount) VALUES (@MB_Id, @WO_Detail_Id, @Amount)", id, line);
-            foreach (MBItem item in header.lstItems ?? new List<MBItem>())
-                DBConnectionBL.ExecuteNonQuery(@"INSERT INTO maintenance_bill_item (MB_Id, Item_Name, Qty, Rate, Amount)
-                    VALUES (@MB_Id, @Item_Name, @Qty, @Rate, @Amount)", id, item);
+            DBConnectionBL.ReplaceLines("DELETE FROM maintenance_bill_detail WHERE MB_Id = @MB_Id",
+                "INSERT INTO maintenance_bill_detail (MB_Id, WO_Detail_Id, Amount) VALUES (@MB_Id, @WO_Detail_Id, @Amount)", id, header.lstDetails);
+            DBConnectionBL.ReplaceLines("DELETE FROM maintenance_bill_item WHERE MB_Id = @MB_Id",
+                "INSERT INTO maintenance_bill_item (MB_Id, Item_Name, Qty, Rate, Amount) VALUES (@MB_Id, @Item_Name, @Qty, @Rate, @Amount)", id, header.lstItems);
             return result.ToString();
         }
 

@@ -195,9 +195,7 @@ namespace BusinessLogicLayer
         {
             if (id == null)
                 return "0#" + reason;
-            DBConnectionBL.ExecuteNonQuery(delete, new { Id = id });
-            foreach (T line in lines ?? new List<T>())
-                DBConnectionBL.ExecuteNonQuery(insert, new { Id = id }, line);
+            DBConnectionBL.ReplaceLines(delete, insert, new { Id = id }, lines);
             return id + "#" + id;
         }
     }

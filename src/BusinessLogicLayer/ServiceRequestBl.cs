@@ -78,9 +78,8 @@ namespace BusinessLogicLayer
             if (saved == null)
                 return "0#Service request does not exist";
             var id = new { SR_Id = int.Parse(saved.ToString().Split('#')[0]) };
-            DBConnectionBL.ExecuteNonQuery("DELETE FROM service_request_detail WHERE SR_Id = @SR_Id", id);
-            foreach (ServiceRequestDetail line in request.lstDetails ?? new List<ServiceRequestDetail>())
-                DBConnectionBL.ExecuteNonQuery("INSERT INTO service_request_detail (SR_Id, Description) VALUES (@SR_Id, @Description)", id, line);
+            DBConnectionBL.ReplaceLines("DELETE FROM service_request_detail WHERE SR_Id = @SR_Id",
+                "INSERT INTO service_request_detail (SR_Id, Description) VALUES (@SR_Id, @Description)", id, request.lstDetails);
             return saved.ToString();
         }
 
@@ -108,9 +107,8 @@ namespace BusinessLogicLayer
             if (saved == null)
                 return 0;
             var id = new { SRM_Id = (int)saved };
-            DBConnectionBL.ExecuteNonQuery("DELETE FROM service_request_master_detail WHERE SRM_Id = @SRM_Id", id);
-            foreach (ServiceRequestMasterDetail line in master.lstDetails ?? new List<ServiceRequestMasterDetail>())
-                DBConnectionBL.ExecuteNonQuery("INSERT INTO service_request_master_detail (SRM_Id, Description) VALUES (@SRM_Id, @Description)", id, line);
+            DBConnectionBL.ReplaceLines("DELETE FROM service_request_master_detail WHERE SRM_Id = @SRM_Id",
+                "INSERT INTO service_request_master_detail (SRM_Id, Description) VALUES (@SRM_Id, @Description)", id, master.lstDetails);
             return id.SRM_Id;
         }
 

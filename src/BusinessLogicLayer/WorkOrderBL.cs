@@ -47,10 +47,8 @@ namespace BusinessLogicLayer
                 return "0#Work order does not exist or is not pending#0";
             var key = new { WO_Id = (int)id };
             object no = DBConnectionBL.ExecuteScalar("UPDATE work_order SET WO_No = COALESCE(NULLIF(WO_No, ''), 'WO-' || WO_Id) WHERE WO_Id = @WO_Id RETURNING WO_No", key);
-            DBConnectionBL.ExecuteNonQuery("DELETE FROM work_order_detail WHERE WO_Id = @WO_Id", key);
-            foreach (WorkOrderDetail line in wo.lstWODetails ?? new List<WorkOrderDetail>())
-                DBConnectionBL.ExecuteNonQuery(@"INSERT INTO work_order_detail (WO_Id, SR_Id, Equip_Id, Amount)
-                    SELECT @WO_Id, SR_Id, Equip_Id, @Amount FROM service_request WHERE SR_Id = @SR_Id", key, line);
+            DBConnectionBL.ReplaceLines("DELETE FROM work_order_detail WHERE WO_Id = @WO_Id", @"INSERT INTO work_order_detail (WO_Id, SR_Id, Equip_Id, Amount)
+                SELECT @WO_Id, SR_Id, Equip_Id, @Amount FROM service_request WHERE SR_Id = @SR_Id", key, wo.lstWODetails);
             return id + "#" + no + "#" + wo.Contractor_Id;
         }
 

@@ -66,10 +66,10 @@ namespace BusinessLogicLayer
         {
             const string free = " NOT EXISTS (SELECT 1 FROM equipment WHERE Equip_Code = @Equip_Code AND Equip_Id <> @Equip_Id)";
             int id = Id(DBConnectionBL.ExecuteScalar(equipment.Equip_Id == 0
-                ? @"INSERT INTO equipment (Equip_Code, Equip_Name, Group_Id, Equip_Category_Id, Manufacturer_Id, Company_No, Asset_No)
-                    SELECT @Equip_Code, @Equip_Name, @Group_Id, @Equip_Category_Id, @Manufacturer_Id, @Company_No, @Asset_No WHERE" + free + " RETURNING Equip_Id"
+                ? @"INSERT INTO equipment (Equip_Code, Equip_Name, Group_Id, Equip_Category_Id, Manufacturer_Id, Company_No, Asset_No, Lib_No)
+                    SELECT @Equip_Code, @Equip_Name, @Group_Id, @Equip_Category_Id, @Manufacturer_Id, @Company_No, @Asset_No, @Lib_No WHERE" + free + " RETURNING Equip_Id"
                 : @"UPDATE equipment SET Equip_Code = @Equip_Code, Equip_Name = @Equip_Name, Group_Id = @Group_Id, Equip_Category_Id = @Equip_Category_Id,
-                    Manufacturer_Id = @Manufacturer_Id, Company_No = @Company_No, Asset_No = @Asset_No
+                    Manufacturer_Id = @Manufacturer_Id, Company_No = @Company_No, Asset_No = @Asset_No, Lib_No = @Lib_No
                     WHERE Equip_Id = @Equip_Id AND" + free + " RETURNING Equip_Id", equipment));
             return id > 0 ? id + "#" + id : "0#Equipment code already exists or equipment does not exist";
         }

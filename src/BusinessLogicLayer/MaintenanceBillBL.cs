@@ -31,11 +31,11 @@ namespace BusinessLogicLayer
         {
             object result = DBConnectionBL.ExecuteScalar(header.MB_Id == 0
                 ? @"WITH n AS (SELECT nextval(pg_get_serial_sequence('maintenance_bill', 'mb_id')) AS Id)
-                    INSERT INTO maintenance_bill (MB_Id, MB_No, Contractor_Id, Project_No, MB_Date, Gross_Amount, Tax_Percent, Tax_Amount, Net_Amount)
-                    SELECT Id, 'MB-' || Id, @Contractor_Id, @Project_No, CAST(NULLIF(@MB_Date, '') AS date), @Gross_Amount, @Tax_Percent, @Tax_Amount, @Net_Amount
+                    INSERT INTO maintenance_bill (MB_Id, MB_No, Contractor_Id, Project_No, MB_Date, Gross_Amount, Tax_Percent, Tax_Amount, Net_Amount, Store_Id)
+                    SELECT Id, 'MB-' || Id, @Contractor_Id, @Project_No, CAST(NULLIF(@MB_Date, '') AS date), @Gross_Amount, @Tax_Percent, @Tax_Amount, @Net_Amount, @Store_Id
                     FROM n RETURNING MB_Id || '#' || MB_No"
                 : @"UPDATE maintenance_bill SET Contractor_Id = @Contractor_Id, Project_No = @Project_No, MB_Date = CAST(NULLIF(@MB_Date, '') AS date),
-                    Gross_Amount = @Gross_Amount, Tax_Percent = @Tax_Percent, Tax_Amount = @Tax_Amount, Net_Amount = @Net_Amount
+                    Gross_Amount = @Gross_Amount, Tax_Percent = @Tax_Percent, Tax_Amount = @Tax_Amount, Net_Amount = @Net_Amount, Store_Id = @Store_Id
                     WHERE MB_Id = @MB_Id AND Status = 0 RETURNING MB_Id || '#' || COALESCE(MB_No, '')", header);
             if (result == null)
                 return "0#Bill does not exist or is approved";

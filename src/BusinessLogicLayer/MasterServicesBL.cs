@@ -16,7 +16,7 @@ namespace BusinessLogicLayer
 
         public List<EquipmentCategoryList> GetEquipmentCategoryList(FilterData filter) => List<EquipmentCategoryList>("equipment_category", "Equip_Category_Name", filter);
 
-        public string InsertUpdateEquipmentCategory(EquipmentCategoryList row) => Save("equipment_category", "Equip_Category", row.Equip_Category_Id, row);
+        public string InsertUpdateEquipmentCategory(EquipmentCategoryList row) => Save("equipment_category", "Equip_Category", row.Equip_Category_Id, row, "Cat_Type");
 
         public string DeleteEquipmentCategory(EquipmentCategoryList row) => Delete("equipment_category", "Equip_Category", row.Equip_Category_Id);
 
@@ -29,7 +29,7 @@ namespace BusinessLogicLayer
         public List<EquipmentStoreList> GetEquipmentStoreList(FilterData filter) => List<EquipmentStoreList>("equipment_store", "Store_Name", filter,
             ", st.Store_Type_Name, p.Project_Name", " LEFT JOIN store_type st ON st.Store_Type_Id = t.Store_Type_Id LEFT JOIN project p ON p.Project_No = t.Project_No");
 
-        public string InsertUpdateEquipmentStore(EquipmentStoreList row) => Save("equipment_store", "Store", row.Store_Id, row, "Store_Type_Id", "Project_No");
+        public string InsertUpdateEquipmentStore(EquipmentStoreList row) => Save("equipment_store", "Store", row.Store_Id, row, "Store_Type_Id", "Project_No", "State_Id");
 
         public string DeleteEquipmentStore(EquipmentStoreList row) => Delete("equipment_store", "Store", row.Store_Id);
 

@@ -86,7 +86,8 @@ namespace BusinessLogicLayer
         public List<LogbookEquipment> GetLogbookEquipmentList(FilterData filter)
         {
             return ObjectSerilizer.ConvertToType<LogbookEquipment>(DBConnectionBL.GetDataTable(EquipmentSelect
-                + " AND c.Project_No IS NOT NULL AND (COALESCE(@SearchText, '') = '' OR e.Equip_Name ILIKE '%' || @SearchText || '%') ORDER BY e.Equip_Name", filter));
+                + " AND EXISTS (SELECT 1 FROM equipment_allocation a WHERE a.Equip_Id = e.Equip_Id AND a.Return_Date IS NULL)"
+                + " AND (COALESCE(@SearchText, '') = '' OR e.Equip_Name ILIKE '%' || @SearchText || '%') ORDER BY e.Equip_Name", filter));
         }
 
         public List<LogbookEquipment> GetEquipmentDetails(FilterData filter)

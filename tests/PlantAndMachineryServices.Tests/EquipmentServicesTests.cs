@@ -51,7 +51,8 @@ namespace PlantAndMachineryServices.Tests
             Assert.Contains(Service.GetComapnyList(1).lstComapnyList, c => c.Company_No == company);
             Assert.Equal(asset, Assert.Single(Service.GetAsset_List(company).lstAsset_List).Asset_No);
 
-            int id = SaveEquipment(Tag + "M", ",\"Manufacturer_Id\":" + maker + ",\"Company_No\":" + company + ",\"Asset_No\":" + asset);
+            int id = SaveEquipment(Tag + "M", ",\"Manufacturer_Id\":" + maker + ",\"Company_No\":" + company + ",\"Asset_No\":" + asset + ",\"Lib_No\":" + maker);
+            Assert.Equal(id, Assert.Single(new MasterLibraryServices().GetEquipmentList(maker, 0, 0, 0).Result).Equip_Id);
             var refused = Service.SaveEquipment_Master("{\"Equip_Code\":\"" + Tag + "M\",\"Equip_Name\":\"Other\"}");
             Assert.False(refused.IsSuccess);
             Assert.StartsWith("Equipment code already exists", refused.Data);

@@ -26,7 +26,7 @@ namespace PlantAndMachineryServices.Tests
         private static BaseResponse Save(int contractor, params int[] lines)
         {
             string details = string.Join(",", Array.ConvertAll(lines, l => "{\"WO_Detail_Id\":" + l + ",\"Amount\":100}"));
-            return new MaintenanceBillServices().SaveMaintenanceBill("{\"Contractor_Id\":" + contractor + ",\"MB_Date\":\"2026-12-05\",\"Gross_Amount\":150,"
+            return new MaintenanceBillServices().SaveMaintenanceBill("{\"Contractor_Id\":" + contractor + ",\"Store_Id\":" + contractor + ",\"MB_Date\":\"2026-12-05\",\"Gross_Amount\":150,"
                 + "\"Tax_Percent\":18,\"Tax_Amount\":27,\"Net_Amount\":177,\"lstDetails\":[" + details + "],"
                 + "\"lstItems\":[{\"Item_Name\":\"Oil\",\"Qty\":2,\"Rate\":25,\"Amount\":50}]}");
         }
@@ -51,6 +51,7 @@ namespace PlantAndMachineryServices.Tests
             var saved = Save(wo[0], wo[2]);
             Assert.True(saved.IsSuccess);
             Assert.StartsWith("MB-", saved.Data);
+            Assert.Equal(saved.Data, Assert.Single(new MasterLibraryServices().GetMBNoList("", 0, wo[0]).Result).MB_No);
             lines = new MaintenanceBillServices().GetMaintenanceBillDetailsData("{\"Contractor_Id\":" + wo[0] + "}");
             Assert.Equal(wo[3], Assert.Single(lines.Result).WO_Detail_Id);
         }

@@ -9,7 +9,8 @@ namespace PlantAndMachineryServices.Tests
     public class MasterServicesTests
     {
         // Names carry a tag of their own, so that a search by it sees only this run's rows.
-        private static readonly string Tag = "T" + new Random().Next(100000, 900000);
+        private static readonly int N = new Random().Next(100000, 900000);
+        private static readonly string Tag = "T" + N;
 
         private static string Row(string prefix, int id, string name, string extra = "")
         {
@@ -57,7 +58,8 @@ namespace PlantAndMachineryServices.Tests
         {
             var s = new MasterServices();
             SaveListUpdateDelete("Equip_Category", s.InsertUpdateEquipmentCategory, s.DeleteEquipmentCategory,
-                f => { var r = s.GetEquipmentCategoryList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Equip_Category_Id, x => x.Equip_Category_Name)); });
+                f => { var r = s.GetEquipmentCategoryList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Equip_Category_Id, x => x.Equip_Category_Name)); }, ",\"Cat_Type\":" + N);
+            Assert.Equal(Tag + "Equip_Category C", Assert.Single(new MasterLibraryServices().GetEquipment_Category(0, N).lstEquipment_Category).Equip_Category_Name);
         }
 
         [Fact]
@@ -81,11 +83,14 @@ namespace PlantAndMachineryServices.Tests
         {
             var s = new MasterServices();
             s.InsertUpdateStoreType(Row("Store_Type", 0, Tag + " Yard"));
+            int state = Convert.ToInt32(BusinessLogicLayer.DBConnectionBL.ExecuteScalar("INSERT INTO states (State_Name) VALUES ('S') RETURNING State_Id"));
             int type = s.GetStoreTypeList("{\"SearchText\":\"" + Tag + " Yard\"}").Result.Single().Store_Type_Id;
             SaveListUpdateDelete("Store", s.InsertUpdateEquipmentStore, s.DeleteEquipmentStore,
                 f => { var r = s.GetEquipmentStoreList(f); return (r.TotalRecordCount, r.Result.ToDictionary(x => x.Store_Id, x => x.Store_Name)); },
-                ",\"Store_Type_Id\":" + type + ",\"Project_No\":0");
-            Assert.Equal(Tag + " Yard", s.GetEquipmentStoreList("{\"SearchText\":\"" + Tag + "Store\"}").Result.Single().Store_Type_Name);
+                ",\"Store_Type_Id\":" + type + ",\"Project_No\":0,\"State_Id\":" + state);
+            var store = s.GetEquipmentStoreList("{\"SearchText\":\"" + Tag + "Store\"}").Result.Single();
+            Assert.Equal(Tag + " Yard", store.Store_Type_Name);
+            Assert.Equal(state, Assert.Single(new MasterLibraryServices().GetStateList(store.Store_Id).Result).State_Id);
         }
 
         [Fact]

@@ -50,11 +50,12 @@ namespace PlantAndMachineryServices.Tests
         [Fact]
         public void LogbookEquipmentAreThoseAllocatedToTheProjectNow()
         {
-            int equip = Equipment(), moved = Equipment();
+            int equip = Equipment(), moved = Equipment(), returned = Equipment();
             var allocation = new AllocationService();
             allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + equip + ",\"Project_No\":" + project + "}");
             allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + moved + ",\"Project_No\":" + project + ",\"Return_Date\":\"2026-11-20\"}");
             allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + moved + ",\"Project_No\":" + (project + 1) + "}");
+            allocation.SaveEquipmentAllocation("{\"Equip_Id\":" + returned + ",\"Project_No\":" + project + ",\"Return_Date\":\"2026-11-20\"}");
 
             Assert.Equal(equip, Assert.Single(service.GetLogbookEquipmentList("{\"Project_No\":" + project + "}").Result).Equip_Id);
             Assert.Equal(project + 1, Assert.Single(service.GetEquipmentDetails("{\"Equip_Id\":" + moved + "}").Result).Project_No);

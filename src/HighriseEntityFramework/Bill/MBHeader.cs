@@ -7,6 +7,7 @@ namespace HighriseEntityFramework.Bill
         public int MB_Id { get; set; }
         public int Contractor_Id { get; set; }
         public int Project_No { get; set; }
+        public int Store_Id { get; set; }
         public string MB_Date { get; set; }
         public decimal Gross_Amount { get; set; }
         public decimal Tax_Percent { get; set; }

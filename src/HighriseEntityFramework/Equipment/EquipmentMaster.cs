@@ -10,6 +10,7 @@ namespace HighriseEntityFramework
         public int Manufacturer_Id { get; set; }
         public int Company_No { get; set; }
         public int Asset_No { get; set; }
+        public int Lib_No { get; set; }
         public int GUID { get; set; }
     }
 

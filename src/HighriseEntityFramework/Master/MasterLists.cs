@@ -4,6 +4,7 @@ namespace HighriseEntityFramework.Master
     {
         public int Equip_Category_Id { get; set; }
         public string Equip_Category_Name { get; set; }
+        public int Cat_Type { get; set; }
         public int TOTAL_ROWS { get; set; }
     }
 
@@ -29,6 +30,7 @@ namespace HighriseEntityFramework.Master
         public string Store_Type_Name { get; set; }
         public int Project_No { get; set; }
         public string Project_Name { get; set; }
+        public int State_Id { get; set; }
         public int TOTAL_ROWS { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace BusinessLogicLayer
     public class OperationBL
     {
         /// <summary>Per equipment, its latest allocation without Return_Date, else its latest.</summary>
-        private const string CurrentAllocation = @"(SELECT DISTINCT ON (Equip_Id) Equip_Id, Project_No, Store_No FROM equipment_allocation
+        private const string CurrentAllocation = @"(SELECT DISTINCT ON (Equip_Id) Equip_Id, Project_No, Store_No, Return_Date FROM equipment_allocation
             ORDER BY Equip_Id, Return_Date IS NULL DESC, Allocation_Date DESC NULLS LAST, Allocation_Id DESC)";
 
         private const string EquipmentSelect = @"SELECT e.Equip_Id, e.Equip_Code, e.Equip_Name, ec.Equip_Category_Name, m.Manufacturer_Name, c.Project_No, p.Project_Name
@@ -86,8 +86,7 @@ namespace BusinessLogicLayer
         public List<LogbookEquipment> GetLogbookEquipmentList(FilterData filter)
         {
             return ObjectSerilizer.ConvertToType<LogbookEquipment>(DBConnectionBL.GetDataTable(EquipmentSelect
-                + " AND EXISTS (SELECT 1 FROM equipment_allocation a WHERE a.Equip_Id = e.Equip_Id AND a.Return_Date IS NULL)"
-                + " AND (COALESCE(@SearchText, '') = '' OR e.Equip_Name ILIKE '%' || @SearchText || '%') ORDER BY e.Equip_Name", filter));
+                + " AND c.Project_No IS NOT NULL AND c.Return_Date IS NULL AND (COALESCE(@SearchText, '') = '' OR e.Equip_Name ILIKE '%' || @SearchText || '%') ORDER BY e.Equip_Name", filter));
         }
 
         public List<LogbookEquipment> GetEquipmentDetails(FilterData filter)

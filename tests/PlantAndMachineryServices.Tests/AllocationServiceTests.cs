@@ -5,22 +5,22 @@ namespace PlantAndMachineryServices.Tests
 {
     public class AllocationServiceTests
     {
-        // Each test uses a project number of its own, so that its rows are the only ones it sees.
+        // Each test uses a project number of its own, and the equipment of that number (past any new equipment's id), so that its rows are the only ones it sees.
         private static readonly int Project = new System.Random().Next(100000, 900000);
 
         private static string Save(int project, int store, int wo)
         {
-            return new AllocationService().SaveEquipmentAllocation("{\"Equip_Id\":5,\"Project_No\":" + project + ",\"Store_No\":" + store
+            return new AllocationService().SaveEquipmentAllocation("{\"Equip_Id\":" + Project + ",\"Project_No\":" + project + ",\"Store_No\":" + store
                 + ",\"WO_No\":" + wo + ",\"Allocation_Date\":\"2026-12-01\"}").Data;
         }
 
         [Fact]
         public void SavedAllocationsAreBrowsedAndFiltered()
         {
-            var saved = new AllocationService().SaveEquipmentAllocation("{\"Equip_Id\":5,\"Project_No\":" + Project + ",\"Store_No\":1,\"Allocation_Date\":\"2026-12-01\"}");
+            var saved = new AllocationService().SaveEquipmentAllocation("{\"Equip_Id\":" + Project + ",\"Project_No\":" + Project + ",\"Store_No\":1,\"Allocation_Date\":\"2026-12-01\"}");
             Assert.True(saved.IsSuccess);
             Assert.Equal("Success", saved.ClientMessage);
-            Assert.Equal("5#" + Project, saved.Data);
+            Assert.Equal(Project + "#" + Project, saved.Data);
             Save(Project, 2, 0);
 
             var all = new AllocationService().GetEquipAllocationBrowseData("{\"Project_No\":" + Project + ",\"PageIndex\":1,\"PageSize\":10}");

@@ -53,12 +53,22 @@ namespace BusinessLogicLayer
             }
         }
 
-        /// <summary>Deletes the old lines of a saved header (key), then inserts each line; the SQL binds the key's and the line's fields.</summary>
+        /// <summary>Deletes the old lines of a saved header (key), then inserts each line, in one transaction (a line that fails keeps the old lines); the SQL binds the key's and the line's fields.</summary>
         public static void ReplaceLines<T>(string delete, string insert, object key, List<T> lines)
         {
-            ExecuteNonQuery(delete, key);
-            foreach (T line in lines ?? new List<T>())
-                ExecuteNonQuery(insert, key, line);
+            using (NpgsqlConnection con = new NpgsqlConnection(SetConnectionString))
+            {
+                con.Open();
+                using (NpgsqlTransaction tran = con.BeginTransaction())
+                {
+                    using (NpgsqlCommand cmd = CreateCommand(con, delete, new[] { key }))
+                        cmd.ExecuteNonQuery();
+                    foreach (T line in lines ?? new List<T>())
+                        using (NpgsqlCommand cmd = CreateCommand(con, insert, new object[] { key, line }))
+                            cmd.ExecuteNonQuery();
+                    tran.Commit();
+                }
+            }
         }
 
         private static NpgsqlCommand CreateCommand(NpgsqlConnection con, string sql, object[] sources)

@@ -64,7 +64,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -89,7 +89,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -140,7 +140,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -165,7 +165,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -218,7 +218,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -243,7 +243,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -296,7 +296,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -321,7 +321,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -373,7 +373,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -398,7 +398,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -449,7 +449,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;
@@ -474,7 +474,7 @@ namespace PlantAndMachineryServices
                     response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
                 }
             }
-            catch (FaultException ex)
+            catch (Exception ex)
             {
                 response.IsSuccess = false;
                 response.ClientMessage = ex.Message;

@@ -77,7 +77,7 @@ namespace PlantAndMachineryServices
                     oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1].ToString();
                 }
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oBaseResponse.IsSuccess = false;
                 oBaseResponse.ClientMessage = ex.Message;
@@ -132,7 +132,7 @@ namespace PlantAndMachineryServices
                 }
 
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oBaseResponse.IsSuccess = false;
                 oBaseResponse.ClientMessage = ex.Message;
@@ -255,7 +255,7 @@ namespace PlantAndMachineryServices
                 }
 
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oBaseResponse.IsSuccess = false;
                 oBaseResponse.ClientMessage = ex.Message;
@@ -283,7 +283,7 @@ namespace PlantAndMachineryServices
                 }
 
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oBaseResponse.IsSuccess = false;
                 oBaseResponse.ClientMessage = ex.Message;
@@ -374,7 +374,7 @@ namespace PlantAndMachineryServices
                 }
 
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oBaseResponse.IsSuccess = false;
                 oBaseResponse.ClientMessage = ex.Message;
@@ -403,7 +403,7 @@ namespace PlantAndMachineryServices
                 }
 
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oBaseResponse.IsSuccess = false;
                 oBaseResponse.ClientMessage = ex.Message;
@@ -463,7 +463,7 @@ namespace PlantAndMachineryServices
                 oEquipment_LocationResponse.IsSuccess = true;
                 oEquipment_LocationResponse.ClientMessage = "Success";
             }
-            catch (System.ServiceModel.FaultException ex)
+            catch (Exception ex)
             {
                 oEquipment_LocationResponse.IsSuccess = false;
                 oEquipment_LocationResponse.ClientMessage = ex.Message;
@@ -510,7 +510,7 @@ namespace PlantAndMachineryServices
             oMeter_DetailsListResponse.IsSuccess = true;
             oMeter_DetailsListResponse.ClientMessage = "Success";
         }
-        catch (System.ServiceModel.FaultException ex)
+        catch (Exception ex)
         {
             oMeter_DetailsListResponse.IsSuccess = false;
             oMeter_DetailsListResponse.ClientMessage = ex.Message;
@@ -527,7 +527,7 @@ namespace PlantAndMachineryServices
             oMeter_DetailsResponse.IsSuccess = true;
             oMeter_DetailsResponse.ClientMessage = "Success";
         }
-        catch (System.ServiceModel.FaultException ex)
+        catch (Exception ex)
         {
             oMeter_DetailsResponse.IsSuccess = false;
             oMeter_DetailsResponse.ClientMessage = ex.Message;
@@ -552,7 +552,7 @@ namespace PlantAndMachineryServices
             oTask_DetailsResponse.IsSuccess = true;
             oTask_DetailsResponse.ClientMessage = "Success";
         }
-        catch (System.ServiceModel.FaultException ex)
+        catch (Exception ex)
         {
             oTask_DetailsResponse.IsSuccess = false;
             oTask_DetailsResponse.ClientMessage = ex.Message;
@@ -572,7 +572,7 @@ namespace PlantAndMachineryServices
             oTask_DetailsResponse.IsSuccess = true;
             oTask_DetailsResponse.ClientMessage = "Success";
         }
-        catch (System.ServiceModel.FaultException ex)
+        catch (Exception ex)
         {
             oTask_DetailsResponse.IsSuccess = false;
             oTask_DetailsResponse.ClientMessage = ex.Message;

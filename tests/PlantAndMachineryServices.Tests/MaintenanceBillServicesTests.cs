@@ -72,6 +72,11 @@ namespace PlantAndMachineryServices.Tests
             Assert.Equal(2, requests.Result.Count);
             Assert.Equal("WO-MB", requests.Result[0].WO_No);
             Assert.Equal("Oil", Assert.Single(new MaintenanceBillServices().GetMaintenanceBillItemData(id).Result).Item_Name);
+
+            // An item without a name is refused and the bill keeps its old items.
+            string nameless = id.TrimEnd('}') + ",\"Contractor_Id\":" + wo[0] + ",\"lstItems\":[{\"Item_Name\":\"Grease\"},{\"Qty\":1}]}";
+            Assert.False(new MaintenanceBillServices().SaveMaintenanceBill(nameless).IsSuccess);
+            Assert.Equal("Oil", Assert.Single(new MaintenanceBillServices().GetMaintenanceBillItemData(id).Result).Item_Name);
         }
 
         [Fact]

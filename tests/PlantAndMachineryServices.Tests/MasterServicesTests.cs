@@ -109,6 +109,7 @@ namespace PlantAndMachineryServices.Tests
             var refused = s.InsertUpdateManufacture(Row("Manufacturer", 0, Tag.ToLower() + " DUP"));
             Assert.False(refused.IsSuccess);
             Assert.Equal("Manufacturer Name already exists", refused.ClientMessage);
+            Assert.False(s.InsertUpdateManufacture("{\"Manufacturer_Id\":").IsSuccess);
         }
     }
 }

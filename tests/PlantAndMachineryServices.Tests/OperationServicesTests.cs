@@ -90,6 +90,7 @@ namespace PlantAndMachineryServices.Tests
             Assert.Equal("Logbook entry does not exist", logBook.ClientMessage);
             Assert.False(service.InsertUpdateLogbookWorkDone("{\"LogBook_Id\":-1}").IsSuccess);
             Assert.Equal("Material issue does not exist", service.InsertUpdateIssueMaterial("{\"Issue_Id\":-1}").ClientMessage);
+            Assert.False(service.InsertUpdateIssueMaterial("{\"Issue_Id\":").IsSuccess);
         }
 
         [Fact]

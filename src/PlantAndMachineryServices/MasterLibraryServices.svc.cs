@@ -24,10 +24,10 @@ namespace PlantAndMachineryServices
                 ContractorListResp.IsSuccess = true;
                 ContractorListResp.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ContractorListResp.IsSuccess = false;
-                ContractorListResp.ClientMessage = e1.Message;
+                ContractorListResp.ClientMessage = ex.Message;
             }
             return ContractorListResp;
         }
@@ -46,10 +46,10 @@ namespace PlantAndMachineryServices
                     ContractorListResp.ClientMessage = "Success";
                 }
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ContractorListResp.IsSuccess = false;
-                ContractorListResp.ClientMessage = e1.Message;
+                ContractorListResp.ClientMessage = ex.Message;
             }
             return ContractorListResp;
         }
@@ -63,10 +63,10 @@ namespace PlantAndMachineryServices
                 StateListResponsePayLoad.IsSuccess = true;
                 StateListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 StateListResponsePayLoad.IsSuccess = false;
-                StateListResponsePayLoad.ClientMessage = e1.Message;
+                StateListResponsePayLoad.ClientMessage = ex.Message;
             }
             return StateListResponsePayLoad;
         }
@@ -80,10 +80,10 @@ namespace PlantAndMachineryServices
                 ProjectListResponsePayLoad.IsSuccess = true;
                 ProjectListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ProjectListResponsePayLoad.IsSuccess = false;
-                ProjectListResponsePayLoad.ClientMessage = e1.Message;
+                ProjectListResponsePayLoad.ClientMessage = ex.Message;
             }
             return ProjectListResponsePayLoad;
         }
@@ -97,10 +97,10 @@ namespace PlantAndMachineryServices
                 ProjectListResponsePayLoad.IsSuccess = true;
                 ProjectListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ProjectListResponsePayLoad.IsSuccess = false;
-                ProjectListResponsePayLoad.ClientMessage = e1.Message;
+                ProjectListResponsePayLoad.ClientMessage = ex.Message;
             }
             return ProjectListResponsePayLoad;
         }
@@ -114,10 +114,10 @@ namespace PlantAndMachineryServices
                 Equipment_CategoryResponsePayLoad.IsSuccess = true;
                 Equipment_CategoryResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 Equipment_CategoryResponsePayLoad.IsSuccess = false;
-                Equipment_CategoryResponsePayLoad.ClientMessage = e1.Message;
+                Equipment_CategoryResponsePayLoad.ClientMessage = ex.Message;
             }
             return Equipment_CategoryResponsePayLoad;
         }
@@ -131,10 +131,10 @@ namespace PlantAndMachineryServices
                 Owner_ListResponsePayLoad.IsSuccess = true;
                 Owner_ListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 Owner_ListResponsePayLoad.IsSuccess = false;
-                Owner_ListResponsePayLoad.ClientMessage = e1.Message;
+                Owner_ListResponsePayLoad.ClientMessage = ex.Message;
             }
             return Owner_ListResponsePayLoad;
         }
@@ -148,10 +148,10 @@ namespace PlantAndMachineryServices
                 Manufacturer_ListResponsePayLoad.IsSuccess = true;
                 Manufacturer_ListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 Manufacturer_ListResponsePayLoad.IsSuccess = false;
-                Manufacturer_ListResponsePayLoad.ClientMessage = e1.Message;
+                Manufacturer_ListResponsePayLoad.ClientMessage = ex.Message;
             }
             return Manufacturer_ListResponsePayLoad;
         }
@@ -165,10 +165,10 @@ namespace PlantAndMachineryServices
                 StoreListResponsePayLoad.IsSuccess = true;
                 StoreListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 StoreListResponsePayLoad.IsSuccess = false;
-                StoreListResponsePayLoad.ClientMessage = e1.Message;
+                StoreListResponsePayLoad.ClientMessage = ex.Message;
             }
             return StoreListResponsePayLoad;
         }
@@ -182,10 +182,10 @@ namespace PlantAndMachineryServices
                 MaterialCategoryListResponsePayLoad.IsSuccess = true;
                 MaterialCategoryListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 MaterialCategoryListResponsePayLoad.IsSuccess = false;
-                MaterialCategoryListResponsePayLoad.ClientMessage = e1.Message;
+                MaterialCategoryListResponsePayLoad.ClientMessage = ex.Message;
             }
             return MaterialCategoryListResponsePayLoad;
         }
@@ -199,10 +199,10 @@ namespace PlantAndMachineryServices
                 MaterialListResponsePayLoad.IsSuccess = true;
                 MaterialListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 MaterialListResponsePayLoad.IsSuccess = false;
-                MaterialListResponsePayLoad.ClientMessage = e1.Message;
+                MaterialListResponsePayLoad.ClientMessage = ex.Message;
             }
             return MaterialListResponsePayLoad;
         }
@@ -216,10 +216,10 @@ namespace PlantAndMachineryServices
                 EquipmentListResponsePayLoad.IsSuccess = true;
                 EquipmentListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 EquipmentListResponsePayLoad.IsSuccess = false;
-                EquipmentListResponsePayLoad.ClientMessage = e1.Message;
+                EquipmentListResponsePayLoad.ClientMessage = ex.Message;
             }
             return EquipmentListResponsePayLoad;
         }
@@ -238,10 +238,10 @@ namespace PlantAndMachineryServices
                     EquipmentListResp.ClientMessage = "Success";
                 }
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 EquipmentListResp.IsSuccess = false;
-                EquipmentListResp.ClientMessage = e1.Message;
+                EquipmentListResp.ClientMessage = ex.Message;
             }
             return EquipmentListResp;
         }
@@ -255,10 +255,10 @@ namespace PlantAndMachineryServices
                 EquipmentLibraryListResponsePayLoad.IsSuccess = true;
                 EquipmentLibraryListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 EquipmentLibraryListResponsePayLoad.IsSuccess = false;
-                EquipmentLibraryListResponsePayLoad.ClientMessage = e1.Message;
+                EquipmentLibraryListResponsePayLoad.ClientMessage = ex.Message;
             }
             return EquipmentLibraryListResponsePayLoad;
         }
@@ -272,10 +272,10 @@ namespace PlantAndMachineryServices
                 MaintenanceTypeListResponsePayLoad.IsSuccess = true;
                 MaintenanceTypeListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 MaintenanceTypeListResponsePayLoad.IsSuccess = false;
-                MaintenanceTypeListResponsePayLoad.ClientMessage = e1.Message;
+                MaintenanceTypeListResponsePayLoad.ClientMessage = ex.Message;
             }
             return MaintenanceTypeListResponsePayLoad;
         }
@@ -289,10 +289,10 @@ namespace PlantAndMachineryServices
                 VehicleListResponsePayLoad.IsSuccess = true;
                 VehicleListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 VehicleListResponsePayLoad.IsSuccess = false;
-                VehicleListResponsePayLoad.ClientMessage = e1.Message;
+                VehicleListResponsePayLoad.ClientMessage = ex.Message;
             }
             return VehicleListResponsePayLoad;
         }
@@ -308,10 +308,10 @@ namespace PlantAndMachineryServices
                 WONoListResponsePayLoad.IsSuccess = true;
                 WONoListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 WONoListResponsePayLoad.IsSuccess = false;
-                WONoListResponsePayLoad.ClientMessage = e1.Message;
+                WONoListResponsePayLoad.ClientMessage = ex.Message;
             }
             return WONoListResponsePayLoad;
         }
@@ -325,10 +325,10 @@ namespace PlantAndMachineryServices
                 UserListResponsePayLoad.IsSuccess = true;
                 UserListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 UserListResponsePayLoad.IsSuccess = false;
-                UserListResponsePayLoad.ClientMessage = e1.Message;
+                UserListResponsePayLoad.ClientMessage = ex.Message;
             }
             return UserListResponsePayLoad;
         }
@@ -342,10 +342,10 @@ namespace PlantAndMachineryServices
                 ERNTypeListResponsePayLoad.IsSuccess = true;
                 ERNTypeListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ERNTypeListResponsePayLoad.IsSuccess = false;
-                ERNTypeListResponsePayLoad.ClientMessage = e1.Message;
+                ERNTypeListResponsePayLoad.ClientMessage = ex.Message;
             }
             return ERNTypeListResponsePayLoad;
         }
@@ -359,10 +359,10 @@ namespace PlantAndMachineryServices
                 TaxSchemeListResponsePayLoad.IsSuccess = true;
                 TaxSchemeListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 TaxSchemeListResponsePayLoad.IsSuccess = false;
-                TaxSchemeListResponsePayLoad.ClientMessage = e1.Message;
+                TaxSchemeListResponsePayLoad.ClientMessage = ex.Message;
             }
             return TaxSchemeListResponsePayLoad;
         }
@@ -376,10 +376,10 @@ namespace PlantAndMachineryServices
                 HSNSACListResponsePayLoad.IsSuccess = true;
                 HSNSACListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 HSNSACListResponsePayLoad.IsSuccess = false;
-                HSNSACListResponsePayLoad.ClientMessage = e1.Message;
+                HSNSACListResponsePayLoad.ClientMessage = ex.Message;
             }
             return HSNSACListResponsePayLoad;
         }
@@ -393,10 +393,10 @@ namespace PlantAndMachineryServices
                 TaxCalculationResponsePayLoad.IsSuccess = true;
                 TaxCalculationResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 TaxCalculationResponsePayLoad.IsSuccess = false;
-                TaxCalculationResponsePayLoad.ClientMessage = e1.Message;
+                TaxCalculationResponsePayLoad.ClientMessage = ex.Message;
             }
             return TaxCalculationResponsePayLoad;
         }
@@ -410,10 +410,10 @@ namespace PlantAndMachineryServices
                 ServiceRequestTypeListResponsePayLoad.IsSuccess = true;
                 ServiceRequestTypeListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ServiceRequestTypeListResponsePayLoad.IsSuccess = false;
-                ServiceRequestTypeListResponsePayLoad.ClientMessage = e1.Message;
+                ServiceRequestTypeListResponsePayLoad.ClientMessage = ex.Message;
             }
             return ServiceRequestTypeListResponsePayLoad;
         }
@@ -429,10 +429,10 @@ namespace PlantAndMachineryServices
                 StoreListResponsePayLoad.IsSuccess = true;
                 StoreListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 StoreListResponsePayLoad.IsSuccess = false;
-                StoreListResponsePayLoad.ClientMessage = e1.Message;
+                StoreListResponsePayLoad.ClientMessage = ex.Message;
             }
             return StoreListResponsePayLoad;
         }
@@ -448,10 +448,10 @@ namespace PlantAndMachineryServices
                 ChallanNoListResponsePayLoad.IsSuccess = true;
                 ChallanNoListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 ChallanNoListResponsePayLoad.IsSuccess = false;
-                ChallanNoListResponsePayLoad.ClientMessage = e1.Message;
+                ChallanNoListResponsePayLoad.ClientMessage = ex.Message;
             }
             return ChallanNoListResponsePayLoad;
         }
@@ -466,10 +466,10 @@ namespace PlantAndMachineryServices
                 MBNoListResponsePayLoad.IsSuccess = true;
                 MBNoListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 MBNoListResponsePayLoad.IsSuccess = false;
-                MBNoListResponsePayLoad.ClientMessage = e1.Message;
+                MBNoListResponsePayLoad.ClientMessage = ex.Message;
             }
             return MBNoListResponsePayLoad;
         }
@@ -483,10 +483,10 @@ namespace PlantAndMachineryServices
                 OperatorListResponsePayLoad.IsSuccess = true;
                 OperatorListResponsePayLoad.ClientMessage = "Success";
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
                 OperatorListResponsePayLoad.IsSuccess = false;
-                OperatorListResponsePayLoad.ClientMessage = e1.Message;
+                OperatorListResponsePayLoad.ClientMessage = ex.Message;
             }
             return OperatorListResponsePayLoad;
         }

@@ -204,9 +204,9 @@ namespace PlantAndMachineryServices
             {
                 using (System.IO.MemoryStream _objStream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(objData)))
                 {
-                    Equipment_Master _objEq_Group = (Equipment_Master)(new DataContractJsonSerializer(typeof(Equipment_Master))).ReadObject(_objStream);
+                    Equipment_Master _objEquipment = (Equipment_Master)(new DataContractJsonSerializer(typeof(Equipment_Master))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
-                    Output = obj.DeleteEquipmentMaster(_objEq_Group);
+                    Output = obj.DeleteEquipmentMaster(_objEquipment);
                     objCR.IsSuccess = (Output > 0) ? true : false;
                     objCR.ClientMessage = (Output > 0) ? "Success" : "Fail";
                 }
@@ -230,10 +230,10 @@ namespace PlantAndMachineryServices
             {
                 using (System.IO.MemoryStream _objStream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(objData)))
                 {
-                    Equipment_Master _objSalvage = (Equipment_Master)(new DataContractJsonSerializer(typeof(Equipment_Master))).ReadObject(_objStream);
+                    Equipment_Master _objEquipment = (Equipment_Master)(new DataContractJsonSerializer(typeof(Equipment_Master))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
 
-                    string[] RetVal = obj.SaveEquipment_Master(_objSalvage).Split('#');
+                    string[] RetVal = obj.SaveEquipment_Master(_objEquipment).Split('#');
                    
                     objCR.IsSuccess = (Convert.ToInt32(RetVal[0]) > 0) ? true : false;
                     objCR.ClientMessage = (Convert.ToInt32(RetVal[0]) > 0) ? "Success" : "Fail";
@@ -260,9 +260,9 @@ namespace PlantAndMachineryServices
             {
                 using (System.IO.MemoryStream _objStream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(objData)))
                 {
-                    Manufacturer_List _objEq_Group = (Manufacturer_List)(new DataContractJsonSerializer(typeof(Manufacturer_List))).ReadObject(_objStream);
+                    Manufacturer_List _objManufacturer = (Manufacturer_List)(new DataContractJsonSerializer(typeof(Manufacturer_List))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
-                    Output = obj.SaveManufacturer(_objEq_Group);
+                    Output = obj.SaveManufacturer(_objManufacturer);
                     objCR.IsSuccess = (Convert.ToInt32(Output) > 0) ? true : false;
                     objCR.ClientMessage = (Convert.ToInt32(Output) > 0) ? "Success" : "Fail";
                     objCR.Data = "";
@@ -430,9 +430,9 @@ namespace PlantAndMachineryServices
             {
                 using (System.IO.MemoryStream _objStream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(objData)))
                 {
-                    PolicyDetails _objAllocation = (PolicyDetails)(new DataContractJsonSerializer(typeof(PolicyDetails))).ReadObject(_objStream);
+                    PolicyDetails _objPolicy = (PolicyDetails)(new DataContractJsonSerializer(typeof(PolicyDetails))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
-                    string[] RetVal = obj.SavePolicyDetails(_objAllocation).Split(new char[] { '#' });
+                    string[] RetVal = obj.SavePolicyDetails(_objPolicy).Split(new char[] { '#' });
                     
                     objCR.IsSuccess = (Convert.ToInt32(RetVal[0]) > 0) ? true : false;
                     objCR.ClientMessage = (Convert.ToInt32(RetVal[0]) > 0) ? "Success" : "Fail";
@@ -458,9 +458,9 @@ namespace PlantAndMachineryServices
             {
                 using (System.IO.MemoryStream _objStream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(objData)))
                 {
-                    PolicyDetails _objEq_Group = (PolicyDetails)(new DataContractJsonSerializer(typeof(PolicyDetails))).ReadObject(_objStream);
+                    PolicyDetails _objPolicy = (PolicyDetails)(new DataContractJsonSerializer(typeof(PolicyDetails))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
-                    Output = obj.DeletePolicyDetails(_objEq_Group);
+                    Output = obj.DeletePolicyDetails(_objPolicy);
                     objCR.IsSuccess = (Output > 0) ? true : false;
                     objCR.ClientMessage = (Output > 0) ? "Success" : "Fail";
                 }
@@ -561,9 +561,9 @@ namespace PlantAndMachineryServices
             {
                 using (System.IO.MemoryStream _objStream = new System.IO.MemoryStream(Encoding.Unicode.GetBytes(objData)))
                 {
-                    MeterAllocation _objEq_Group = (MeterAllocation)(new DataContractJsonSerializer(typeof(MeterAllocation))).ReadObject(_objStream);
+                    MeterAllocation _objAllocation = (MeterAllocation)(new DataContractJsonSerializer(typeof(MeterAllocation))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
-                    Output = obj.DeleteMeterDetails(_objEq_Group);
+                    Output = obj.DeleteMeterDetails(_objAllocation);
                     objCR.IsSuccess = (Output > 0) ? true : false;
                     objCR.ClientMessage = (Output > 0) ? "Success" : "Fail";
                 }

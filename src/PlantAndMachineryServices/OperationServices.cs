@@ -37,21 +37,21 @@ namespace PlantAndMachineryServices
 
         public PlantAndMachineryServicesResponse.MaterialCategoryFromMaterialResponse GetMaterialCateDetails(int LibNo, int MaterialNo)
         {
-            PlantAndMachineryServicesResponse.MaterialCategoryFromMaterialResponse oMaterialStockdetailsResponse = new PlantAndMachineryServicesResponse.MaterialCategoryFromMaterialResponse();
+            PlantAndMachineryServicesResponse.MaterialCategoryFromMaterialResponse oMaterialCategoryFromMaterialResponse = new PlantAndMachineryServicesResponse.MaterialCategoryFromMaterialResponse();
             try
             {
 
                 BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
-                oMaterialStockdetailsResponse.Result = oOperationBL.GetMaterialCateDetails(LibNo, MaterialNo);
-                oMaterialStockdetailsResponse.IsSuccess = true;
-                oMaterialStockdetailsResponse.ClientMessage = "Success";
+                oMaterialCategoryFromMaterialResponse.Result = oOperationBL.GetMaterialCateDetails(LibNo, MaterialNo);
+                oMaterialCategoryFromMaterialResponse.IsSuccess = true;
+                oMaterialCategoryFromMaterialResponse.ClientMessage = "Success";
             }
             catch (Exception ex)
             {
-                oMaterialStockdetailsResponse.IsSuccess = false;
-                oMaterialStockdetailsResponse.ClientMessage = ex.ToString();
+                oMaterialCategoryFromMaterialResponse.IsSuccess = false;
+                oMaterialCategoryFromMaterialResponse.ClientMessage = ex.ToString();
             }
-            return oMaterialStockdetailsResponse;
+            return oMaterialCategoryFromMaterialResponse;
         }
 
 

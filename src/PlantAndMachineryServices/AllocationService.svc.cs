@@ -44,7 +44,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -74,7 +74,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -103,7 +103,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
             return objClient;
@@ -134,7 +134,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
             return objClient;

@@ -37,15 +37,15 @@ namespace PlantAndMachineryServices
                     Equipment_Group _objEq_Group = (Equipment_Group)(new DataContractJsonSerializer(typeof(Equipment_Group))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
                     Output = obj.SaveEqiupmentGroup(_objEq_Group);
-                    objCR.IsSuccess = (Convert.ToInt32(Output) > 0) ? true : false;
-                    objCR.ClientMessage = (Convert.ToInt32(Output) > 0) ? "Success" : "Fail";
+                    objCR.IsSuccess = (Output > 0) ? true : false;
+                    objCR.ClientMessage = (Output > 0) ? "Success" : "Fail";
                     objCR.Data = "";
                 }
             }
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -76,7 +76,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -110,7 +110,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -138,7 +138,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -162,7 +162,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -186,7 +186,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -214,7 +214,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -244,7 +244,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -263,15 +263,15 @@ namespace PlantAndMachineryServices
                     Manufacturer_List _objManufacturer = (Manufacturer_List)(new DataContractJsonSerializer(typeof(Manufacturer_List))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
                     Output = obj.SaveManufacturer(_objManufacturer);
-                    objCR.IsSuccess = (Convert.ToInt32(Output) > 0) ? true : false;
-                    objCR.ClientMessage = (Convert.ToInt32(Output) > 0) ? "Success" : "Fail";
+                    objCR.IsSuccess = (Output > 0) ? true : false;
+                    objCR.ClientMessage = (Output > 0) ? "Success" : "Fail";
                     objCR.Data = "";
                 }
             }
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -301,7 +301,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -334,7 +334,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -355,15 +355,15 @@ namespace PlantAndMachineryServices
                     ERNAllocationList _objErn = (ERNAllocationList)(new DataContractJsonSerializer(typeof(ERNAllocationList))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
                     objCR.lstErnData = obj.SaveErnAllocation(_objErn);
-                    objCR.IsSuccess = (Convert.ToInt32(objCR.lstErnData.Count) > 0) ? true : false;
-                    objCR.ClientMessage = (Convert.ToInt32(objCR.lstErnData.Count) > 0) ? "Success" : "Fail";
+                    objCR.IsSuccess = (objCR.lstErnData.Count > 0) ? true : false;
+                    objCR.ClientMessage = (objCR.lstErnData.Count > 0) ? "Success" : "Fail";
                     objCR.Data = "";
                 }
             }
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -387,7 +387,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -412,7 +412,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -432,7 +432,7 @@ namespace PlantAndMachineryServices
                 {
                     PolicyDetails _objPolicy = (PolicyDetails)(new DataContractJsonSerializer(typeof(PolicyDetails))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
-                    string[] RetVal = obj.SavePolicyDetails(_objPolicy).Split(new char[] { '#' });
+                    string[] RetVal = obj.SavePolicyDetails(_objPolicy).Split('#');
                     
                     objCR.IsSuccess = (Convert.ToInt32(RetVal[0]) > 0) ? true : false;
                     objCR.ClientMessage = (Convert.ToInt32(RetVal[0]) > 0) ? "Success" : "Fail";
@@ -443,7 +443,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -468,7 +468,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -492,7 +492,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -517,7 +517,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -538,15 +538,15 @@ namespace PlantAndMachineryServices
                     MeterAllocation _objAllocation = (MeterAllocation)(new DataContractJsonSerializer(typeof(MeterAllocation))).ReadObject(_objStream);
                     EquipmentBL obj = new EquipmentBL();
                     Output = obj.SaveMeterDetails(_objAllocation);
-                    objCR.IsSuccess = (Convert.ToInt32(Output) > 0) ? true : false;
-                    objCR.ClientMessage = (Convert.ToInt32(Output) > 0) ? "Success" : "Fail";
+                    objCR.IsSuccess = (Output > 0) ? true : false;
+                    objCR.ClientMessage = (Output > 0) ? "Success" : "Fail";
                     objCR.Data = "";
                 }
             }
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -571,7 +571,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objCR.IsSuccess = false;
-                objCR.ClientMessage = ex.Message.ToString();
+                objCR.ClientMessage = ex.Message;
             }
             return objCR;
         }
@@ -603,7 +603,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
 
 
@@ -628,7 +628,7 @@ namespace PlantAndMachineryServices
             {
 
                 objClient.IsSuccess = false;
-                objClient.ClientMessage = ex.Message.ToString();
+                objClient.ClientMessage = ex.Message;
             }
             return objClient;
         }

@@ -77,11 +77,10 @@ namespace PlantAndMachineryServices
                     var headerData = (MBHeader)serializer.ReadObject(ms);
                     MaintenanceBillBL objBL = new MaintenanceBillBL();
                     result = objBL.SaveMaintenanceBill(headerData);
-                    string[] data = new string[0];
-                    data = result.Split('#');
+                    string[] data = result.Split('#');
                     responseData.IsSuccess = Convert.ToInt32(data[0]) > 0 ? true : false;
                     responseData.ClientMessage = Convert.ToInt32(data[0]) > 0 ? "Success" : "Fail";
-                    responseData.Data = Convert.ToString(data[1]);
+                    responseData.Data = data[1];
                 }
             }
             catch (Exception ex)

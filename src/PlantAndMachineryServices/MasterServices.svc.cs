@@ -57,11 +57,10 @@ namespace PlantAndMachineryServices
                 {
                     ManufactureList objdata = (ManufactureList)new DataContractJsonSerializer(typeof(ManufactureList)).ReadObject(ms);
                     strout = new MasterServicesBL().InsertUpdateManufacture(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -82,11 +81,10 @@ namespace PlantAndMachineryServices
                 {
                     ManufactureList objdata = (ManufactureList)new DataContractJsonSerializer(typeof(ManufactureList)).ReadObject(ms);
                     strout = new MasterServicesBL().DeleteManufacture(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -134,10 +132,9 @@ namespace PlantAndMachineryServices
                 {
                     EquipmentCategoryList objdata = (EquipmentCategoryList)new DataContractJsonSerializer(typeof(EquipmentCategoryList)).ReadObject(ms);
                     strout = new MasterServicesBL().InsertUpdateEquipmentCategory(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -158,11 +155,10 @@ namespace PlantAndMachineryServices
                 {
                     EquipmentCategoryList objdata = (EquipmentCategoryList)new DataContractJsonSerializer(typeof(EquipmentCategoryList)).ReadObject(ms);
                     strout = new MasterServicesBL().DeleteEquipmentCategory(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -211,11 +207,10 @@ namespace PlantAndMachineryServices
                 {
                     EquipmentStatutoryList objdata = (EquipmentStatutoryList)new DataContractJsonSerializer(typeof(EquipmentStatutoryList)).ReadObject(ms);
                     strout = new MasterServicesBL().InsertUpdateEquipmentStatutory(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -236,11 +231,10 @@ namespace PlantAndMachineryServices
                 {
                     EquipmentStatutoryList objdata = (EquipmentStatutoryList)new DataContractJsonSerializer(typeof(EquipmentStatutoryList)).ReadObject(ms);
                     strout = new MasterServicesBL().DeleteEquipmentStatutory(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -289,11 +283,10 @@ namespace PlantAndMachineryServices
                 {
                     EquipmentStoreList objdata = (EquipmentStoreList)new DataContractJsonSerializer(typeof(EquipmentStoreList)).ReadObject(ms);
                     strout = new MasterServicesBL().InsertUpdateEquipmentStore(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -314,11 +307,10 @@ namespace PlantAndMachineryServices
                 {
                     EquipmentStoreList objdata = (EquipmentStoreList)new DataContractJsonSerializer(typeof(EquipmentStoreList)).ReadObject(ms);
                     strout = new MasterServicesBL().DeleteEquipmentStore(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -366,11 +358,10 @@ namespace PlantAndMachineryServices
                 {
                     StoreTypeList objdata = (StoreTypeList)new DataContractJsonSerializer(typeof(StoreTypeList)).ReadObject(ms);
                     strout = new MasterServicesBL().InsertUpdateStoreType(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -391,11 +382,10 @@ namespace PlantAndMachineryServices
                 {
                     StoreTypeList objdata = (StoreTypeList)new DataContractJsonSerializer(typeof(StoreTypeList)).ReadObject(ms);
                     strout = new MasterServicesBL().DeleteStoreType(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -442,11 +432,10 @@ namespace PlantAndMachineryServices
                 {
                     OperatorList objdata = (OperatorList)new DataContractJsonSerializer(typeof(OperatorList)).ReadObject(ms);
                     strout = new MasterServicesBL().InsertUpdateOperator(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)
@@ -467,11 +456,10 @@ namespace PlantAndMachineryServices
                 {
                     OperatorList objdata = (OperatorList)new DataContractJsonSerializer(typeof(OperatorList)).ReadObject(ms);
                     strout = new MasterServicesBL().DeleteOperator(objdata);
-                    string[] strarr = new string[0];
-                    strarr = strout.Split('#');
+                    string[] strarr = strout.Split('#');
 
                     response.IsSuccess = Convert.ToInt32(strarr[0]) > 0 ? true : false;
-                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : Convert.ToString(strarr[1]);
+                    response.ClientMessage = Convert.ToInt32(strarr[0]) > 0 ? "Success" : strarr[1];
                 }
             }
             catch (Exception ex)

@@ -71,10 +71,9 @@ namespace PlantAndMachineryServices
                     HighriseEntityFramework.EquipmentMaterialIssueLst oEquipmentMaterialIssueLst = (HighriseEntityFramework.EquipmentMaterialIssueLst)new DataContractJsonSerializer(typeof(HighriseEntityFramework.EquipmentMaterialIssueLst)).ReadObject(MS);
                     BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
                     Result = oOperationBL.InsertUpdateIssueMaterial(oEquipmentMaterialIssueLst);
-                    string[] val = new string[0];
-                    val = Result.Split('#');
+                    string[] val = Result.Split('#');
                     oBaseResponse.IsSuccess = Convert.ToInt32(val[0]) > 0 ? true : false;
-                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1].ToString();
+                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1];
                 }
             }
             catch (Exception ex)
@@ -125,10 +124,9 @@ namespace PlantAndMachineryServices
                     BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
 
                     Result = oOperationBL.DeleteIssueMaterial(oEquipmentMaterialIssue);
-                    string[] val = new string[0];
-                    val = Result.Split('#');
+                    string[] val = Result.Split('#');
                     oBaseResponse.IsSuccess = Convert.ToInt32(val[0]) > 0 ? true : false;
-                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : Convert.ToString(val[1]);
+                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1];
                 }
 
             }
@@ -247,10 +245,9 @@ namespace PlantAndMachineryServices
                     HighriseEntityFramework.LogBookList oLogBookList = (HighriseEntityFramework.LogBookList)new DataContractJsonSerializer(typeof(HighriseEntityFramework.LogBookList)).ReadObject(MS);
                     BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
                     Result = oOperationBL.InsertUpdateLogbook(oLogBookList);
-                    string[] val = new string[0];
-                    val = Result.Split('#');
+                    string[] val = Result.Split('#');
                     oBaseResponse.IsSuccess = Convert.ToInt32(val[0]) > 0 ? true : false;
-                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : Convert.ToString(val[1]);
+                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1];
                     oBaseResponse.Data = val.Length > 1 ? val[1] : "0";
                 }
 
@@ -276,10 +273,9 @@ namespace PlantAndMachineryServices
                     HighriseEntityFramework.LogBookList oLogBookList = (HighriseEntityFramework.LogBookList)new DataContractJsonSerializer(typeof(HighriseEntityFramework.LogBookList)).ReadObject(MS);
                     BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
                     Result = oOperationBL.DeleteLogbook(oLogBookList);
-                    string[] val = new string[0];
-                    val = Result.Split('#');
+                    string[] val = Result.Split('#');
                     oBaseResponse.IsSuccess = Convert.ToInt32(val[0]) > 0 ? true : false;
-                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : Convert.ToString(val[1]);
+                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1];
                 }
 
             }
@@ -366,10 +362,9 @@ namespace PlantAndMachineryServices
                     HighriseEntityFramework.LogBookMeterReadingLst oLogBookMeterReadingLst = (HighriseEntityFramework.LogBookMeterReadingLst)new DataContractJsonSerializer(typeof(HighriseEntityFramework.LogBookMeterReadingLst)).ReadObject(MS);
                     BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
                     Result = oOperationBL.InsertUpdateLogbookMeterReading(oLogBookMeterReadingLst);
-                    string[] val = new string[0];
-                    val = Result.Split('#');
+                    string[] val = Result.Split('#');
                     oBaseResponse.IsSuccess = Convert.ToInt32(val[0]) > 0 ? true : false;
-                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : Convert.ToString(val[1]);
+                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1];
                     oBaseResponse.Data = val.Length > 1 ? val[1] : "0";
                 }
 
@@ -395,10 +390,9 @@ namespace PlantAndMachineryServices
                     HighriseEntityFramework.LogBookWorkDoneLst oLogBookWorkDoneLst = (HighriseEntityFramework.LogBookWorkDoneLst)new DataContractJsonSerializer(typeof(HighriseEntityFramework.LogBookWorkDoneLst)).ReadObject(MS);
                     BusinessLogicLayer.OperationBL oOperationBL = new BusinessLogicLayer.OperationBL();
                     Result = oOperationBL.InsertUpdateLogbookWorkDone(oLogBookWorkDoneLst);
-                    string[] val = new string[0];
-                    val = Result.Split('#');
+                    string[] val = Result.Split('#');
                     oBaseResponse.IsSuccess = Convert.ToInt32(val[0]) > 0 ? true : false;
-                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : Convert.ToString(val[1]);
+                    oBaseResponse.ClientMessage = Convert.ToInt32(val[0]) > 0 ? "Success" : val[1];
                     oBaseResponse.Data = val.Length > 1 ? val[1] : "0";
                 }
 

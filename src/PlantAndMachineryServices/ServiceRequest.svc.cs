@@ -192,7 +192,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objResponse.IsSuccess = false;
-                objResponse.ClientMessage = ex.Message.ToString();
+                objResponse.ClientMessage = ex.Message;
             }
             return objResponse;
         }
@@ -279,7 +279,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objResponse.IsSuccess = false;
-                objResponse.ClientMessage = ex.Message.ToString();
+                objResponse.ClientMessage = ex.Message;
             }
             return objResponse;
         }
@@ -373,7 +373,7 @@ namespace PlantAndMachineryServices
             catch (Exception ex)
             {
                 objResponse.IsSuccess = false;
-                objResponse.ClientMessage = ex.Message.ToString();
+                objResponse.ClientMessage = ex.Message;
             }
             return objResponse;
         }

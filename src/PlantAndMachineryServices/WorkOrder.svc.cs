@@ -123,11 +123,10 @@ namespace PlantAndMachineryServices
 
                     WorkOrderBL objBusiness = new WorkOrderBL();
                     returnValue = objBusiness.SaveWo(objFilter);
-                    string[] result = new string[0];
-                    result = returnValue.Split('#');
+                    string[] result = returnValue.Split('#');
                     objResponse.IsSuccess = Convert.ToInt32(result[0]) > 0 ? true : false;
                     objResponse.ClientMessage = Convert.ToInt32(result[0]) > 0 ? "Success" : "Fail";
-                    objResponse.Data = Convert.ToString(result[1]) + "#" + Convert.ToString(result[2]);
+                    objResponse.Data = result[1] + "#" + result[2];
                 }
             }
             catch (Exception ex)
